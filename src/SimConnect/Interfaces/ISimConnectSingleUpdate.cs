@@ -1,0 +1,10 @@
+namespace IXROREN.neXt.SimConnect.Interfaces
+{
+    /// <summary>
+    /// Two parameterless hooks. Nothing here requires that they are called in pairs.
+    /// </summary>
+    internal interface ISimConnectSingleUpdate {
+        void BeginUpdate();
+        void EndUpdate();
+        }
+}

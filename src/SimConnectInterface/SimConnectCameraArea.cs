@@ -1,0 +1,666 @@
+using IXROREN.neXt.Logging;
+using IXROREN.neXt.SimConnect;
+using IXROREN.neXt.SimConnect.Interfaces;
+using IXROREN.neXt.SimConnectInterface.Helpers;
+using System;
+using System.Collections.Concurrent;
+using System.Collections.Generic;
+using System.IO.Compression;
+using System.Runtime.CompilerServices;
+using System.Security.Cryptography;
+using System.Windows.Forms;
+
+namespace IXROREN.neXt.SimConnectInterface
+{
+    internal sealed partial class SimConnect : IXROREN.neXt.SimConnect.Interfaces.ISimConnect, ISimConnectEvents, ISimConnectBase, ISimConnectNative, ISimConnectManaged, ISimConnectInternal
+    {
+        private ILog log;
+
+        /// <summary>
+        /// Static, so one counter is shared by every SimConnect object in the process rather than
+        /// reset per connection.
+        /// </summary>
+        private static int instanceCounter;
+
+        /// <summary>
+        /// Per-object identifier, kept apart from the shared static counter.
+        /// </summary>
+        private int instanceId;
+
+        private SimConnectMode mode;
+
+        /// <summary>
+        /// Kept separate from mode, so the requested mode and the protocol mode can differ.
+        /// </summary>
+        private SimConnectMode protocolMode;
+
+        private bool isNetworkConnection;
+
+        private MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH currentState;
+
+        /// <summary>Constant representing that the RequestData call is applied to the "User" (i.e. the ego airplane)</summary>
+        public const uint USER_SIMOBJECT = 0;
+
+        private bool initialized;
+
+        /// <summary>
+        /// Only the type is named here; its role comes from its own code.
+        /// </summary>
+        private BIPMNGOLNGEJDAGHFMOOBIMKANIDCFLAKFKI receiver;
+
+        private NAIFGDIIPKKCGNLEEHGJFNCODMBDJLNIGIOB handler;
+
+        private string applicationName;
+
+        /// <summary>
+        /// Lock object held as a field so that all threads lock on the same instance.
+        /// </summary>
+        private object syncRoot;
+
+        private bool isClosing;
+
+        /// <summary>
+        /// Data structure manager instance
+        /// </summary>
+        public DataStructureManager dsm;
+
+        /// <summary>
+        /// Keyed by request id, which is a uint as in SimConnect request definitions.
+        /// ConcurrentDictionary lets the receive path and callers touch it from different threads
+        /// without an outer lock.
+        /// </summary>
+        private ConcurrentDictionary<uint, KHNPKLEGPPMGIMPDPDEMNLGKFMBFJELCFHPJ> requestMap;
+
+        /// <summary>
+        /// Data requests are held apart from requestMap, so the same uint id may occur once in each
+        /// map without collision.
+        /// </summary>
+        private ConcurrentDictionary<uint, KHNPKLEGPPMGIMPDPDEMNLGKFMBFJELCFHPJ> dataRequestMap;
+
+        private SmartLock smartLock;
+
+        /// <summary>
+        /// Each public event below has its own explicit add/remove pair. Subscriptions therefore go
+        /// through those accessors and not through compiler-generated field events.
+        /// </summary>
+        private RecvExceptionEventHandler onRecvException;
+
+        private RecvOpenEventHandler onRecvOpen;
+
+        private RecvQuitEventHandler onRecvQuit;
+
+        private RecvEventEventHandler onRecvEvent;
+
+        private RecvEventObjectAddremoveEventHandler onRecvEventObjectAddremove;
+
+        private RecvEventFilenameEventHandler onRecvEventFilename;
+
+        private RecvEventFrameEventHandler onRecvEventFrame;
+
+        private RecvSimobjectDataEventHandler onRecvSimobjectData;
+
+        private RecvSimobjectDataBytypeEventHandler onRecvSimobjectDataBytype;
+
+        private RecvWeatherObservationEventHandler onRecvWeatherObservation;
+
+        private RecvCloudStateEventHandler onRecvCloudState;
+
+        private RecvAssignedObjectIdEventHandler onRecvAssignedObjectId;
+
+        private RecvReservedKeyEventHandler onRecvReservedKey;
+
+        private RecvCustomActionEventHandler onRecvCustomAction;
+
+        private RecvSystemStateEventHandler onRecvSystemState;
+
+        private RecvClientDataEventHandler onRecvClientData;
+
+        private RecvEventWeatherModeEventHandler onRecvEventWeatherMode;
+
+        private RecvAirportListEventHandler onRecvAirportList;
+
+        private RecvVorListEventHandler onRecvVorList;
+
+        private RecvNdbListEventHandler onRecvNdbList;
+
+        private RecvWaypointListEventHandler onRecvWaypointList;
+
+        private RecvEventMultiplayerServerStartedEventHandler onRecvEventMultiplayerServerStarted;
+
+        private RecvEventMultiplayerClientStartedEventHandler onRecvEventMultiplayerClientStarted;
+
+        private RecvEventMultiplayerSessionEndedEventHandler onRecvEventMultiplayerSessionEnded;
+
+        private RecvEventRaceEndEventHandler onRecvEventRaceEnd;
+
+        private RecvEventRaceLapEventHandler onRecvEventRaceLap;
+
+        /// <summary>
+        /// onNetworkError and onOpenFailed share the NetworkErrorHandler type but are separate
+        /// lists. A handler added to one is not called for the other.
+        /// </summary>
+        private NetworkErrorHandler onNetworkError;
+
+        private NetworkErrorHandler onOpenFailed;
+
+        /// <summary>
+        /// Maps each SimConnectMode to a string. A mode with no entry has no name in this
+        /// dictionary.
+        /// </summary>
+        private Dictionary<SimConnectMode, string> modeNames;
+
+        /// <summary>
+        /// ulong, so a packet count grows far beyond what an int could hold before it wraps.
+        /// </summary>
+        private ulong packetCounter;
+
+        /// <summary>
+        /// Keyed by event name string. A duplicate name maps to one registration, because
+        /// dictionary keys are unique.
+        /// </summary>
+        private ConcurrentDictionary<string, ClientEventRegistration> clientEvents;
+
+        /// <summary>
+        /// Keyed by string, the same as clientEvents. One name maps to at most one dynamic data
+        /// object.
+        /// </summary>
+        private ConcurrentDictionary<string, IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataBase> dynamicData;
+
+        private EventHandler stateChanged;
+
+        /// <summary>
+        /// Signed int, unlike packetCounter, and exposed through LastSentPacketID.
+        /// </summary>
+        private int lastSentPacketId;
+
+        /// <summary>
+        /// Static, so the set of known event names is shared by all instances. Callers that change
+        /// it affect every connection.
+        /// </summary>
+        private static HashSet<string> knownEventNames;
+
+        public int InstanceID
+        {
+            // NoInlining keeps each accessor a separate method that the JIT never folds into its
+            // caller. The same holds for every member marked this way below.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            
+            get
+            {
+                return 0;
+            }
+            // Private setter, so only this class can assign the instance id.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set
+            {
+            }
+        }
+
+        public SimConnectMode Mode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            
+            get
+            {
+                return default(SimConnectMode);
+            }
+            // Public setter, unlike ProtocolMode and InstanceID, so callers may change Mode from
+            // outside.
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            set
+            {
+            }
+        }
+
+        public SimConnectMode ProtocolMode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            
+            get
+            {
+                return default(SimConnectMode);
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set
+            {
+            }
+        }
+
+        public bool IsNetworkConnection
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            
+            get
+            {
+                return true;
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            private set
+            {
+            }
+        }
+
+        /// <summary>
+        /// SpecialName is set on this method and its setter pair even though they are ordinary
+        /// private methods.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        private MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH GetCurrentState()
+        {
+            return default(MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH);
+        }
+
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        [SpecialName]
+        private void SetCurrentState(MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH value)
+        {
+        }
+
+        /// <summary>
+        /// add on exception event 
+        /// </summary>
+        public event RecvExceptionEventHandler OnRecvException
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// add on connected event 
+        /// </summary>
+        public event RecvOpenEventHandler OnRecvOpen
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// add on quit event 
+        /// </summary>
+        public event RecvQuitEventHandler OnRecvQuit
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventEventHandler OnRecvEvent
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventObjectAddremoveEventHandler OnRecvEventObjectAddremove
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventFilenameEventHandler OnRecvEventFilename
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventFrameEventHandler OnRecvEventFrame
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvSimobjectDataEventHandler OnRecvSimobjectData
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvSimobjectDataBytypeEventHandler OnRecvSimobjectDataBytype
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvWeatherObservationEventHandler OnRecvWeatherObservation
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvCloudStateEventHandler OnRecvCloudState
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvAssignedObjectIdEventHandler OnRecvAssignedObjectId
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvReservedKeyEventHandler OnRecvReservedKey
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvCustomActionEventHandler OnRecvCustomAction
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvSystemStateEventHandler OnRecvSystemState
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvClientDataEventHandler OnRecvClientData
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventWeatherModeEventHandler OnRecvEventWeatherMode
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvAirportListEventHandler OnRecvAirportList
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvVorListEventHandler OnRecvVorList
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvNdbListEventHandler OnRecvNdbList
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvWaypointListEventHandler OnRecvWaypointList
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// event for multiplayer info
+        /// </summary>
+        public event RecvEventMultiplayerServerStartedEventHandler OnRecvEventMultiplayerServerStarted
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// event for multiplayer info
+        /// </summary>
+        public event RecvEventMultiplayerClientStartedEventHandler OnRecvEventMultiplayerClientStarted
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// event for multiplayer info
+        /// </summary>
+        public event RecvEventMultiplayerSessionEndedEventHandler OnRecvEventMultiplayerSessionEnded
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventRaceEndEventHandler OnRecvEventRaceEnd
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event RecvEventRaceLapEventHandler OnRecvEventRaceLap
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// event for network issues
+        /// </summary>
+        public event NetworkErrorHandler OnNetworkError
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        public event NetworkErrorHandler OnOpenFailed
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             add
+            {
+            }
+            [MethodImpl(MethodImplOptions.NoInlining)]
+             remove
+            {
+            }
+        }
+
+        /// <summary>
+        /// return the id of the last txed message 
+        /// </summary>
+        public int LastSentPacketID
+        {
+            [MethodImpl(MethodImplOptions.NoInlining)]
+            
+            get
+            {
+                return 0;
+            }
+        }
+
+        /// <summary>
+        /// The params array lets callers pass format arguments after msg. With no arguments, args
+        /// is an empty array, not null.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        internal void ProcessError(string msg, params object[] args)
+        {
+        }
+
+        /// <summary>
+        /// The receiver is passed in rather than read from the field, so this can dispatch for a
+        /// receiver other than the stored one.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void DispatchReceive(BIPMNGOLNGEJDAGHFMOOBIMKANIDCFLAKFKI receiver, MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message)
+        {
+        }
+
+        /// <summary>
+        /// Takes both the raw message and the typed event record, so the handler has the typed
+        /// record together with the original message.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandleRecvEvent(MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message, SIMCONNECT_RECV_EVENT recvEvent)
+        {
+        }
+
+        /// <summary>
+        /// Takes the SIMCONNECT_RECV_DATA_BASE base type, so a single method receives the data
+        /// record types that derive from it.
+        /// </summary>
+        [MethodImpl(MethodImplOptions.NoInlining)]
+        private void HandleRecvData(MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message, SIMCONNECT_RECV_DATA_BASE recvData)
+        {
+        }
+    }
+}
