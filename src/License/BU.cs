@@ -242,6 +242,12 @@ namespace IXROREN.neXt.SimConnect.Interfaces
 		/// </summary>
 		void SetObjectInformation(uint dwObjectID, uint dwRequestID, uint dwDefineID);
 		void RaiseChangedEvent(ISimConnectDataEventArgs e);
+		IXROREN.neXt.SimConnectInterface.Custom.MappingBase<ISimConnectDynamicInternal> Parent { get; }
+		int GetUnitId(string units);
+		int RegUnitIfNew(string units);
+		bool StaticMode { get; }
+		bool WriteAccess { get; }
+		bool Dirty { get; set; }
 
 	}
 }

@@ -42,5 +42,16 @@ namespace IXROREN.neXt.SimConnect
         {
             return default(X509Certificate2);
         }
+
+        /// <summary>
+        /// The provider LicenseManager uses for SimConnectManager: it grants no licence.
+        /// </summary>
+        internal sealed class ManagerLicenseProvider : System.ComponentModel.LicenseProvider
+        {
+            public override System.ComponentModel.License GetLicense(System.ComponentModel.LicenseContext context, System.Type type, object instance, bool allowExceptions)
+            {
+                return null;
+            }
+        }
     }
 }

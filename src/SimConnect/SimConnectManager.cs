@@ -1,7 +1,9 @@
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
+using System.Diagnostics;
 using System.Runtime.CompilerServices;
+using System.Threading;
 using IXROREN.neXt.Logging;
 using IXROREN.neXt.SimConnect.Interfaces;
 
@@ -76,13 +78,14 @@ namespace IXROREN.neXt.SimConnect
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetMinumLogLevel(LogLevel minLogLevel)
         {
+            LogManager.MinimumLevel = minLogLevel;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static ISimConnect CreateSimConnectConnectionObject(object syncObject = null)
         {
             ISimConnect retVal;
-            retVal = null;
+            retVal = new IXROREN.neXt.SimConnectInterface.SimConnect(syncObject);
             return retVal;
         }
 
@@ -90,7 +93,7 @@ namespace IXROREN.neXt.SimConnect
         public static ISimConnectDynamic CreateSimConnectDataObject()
         {
             ISimConnectDynamic retVal;
-            retVal = null;
+            retVal = new IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataObject();
             return retVal;
         }
 
@@ -98,42 +101,47 @@ namespace IXROREN.neXt.SimConnect
         public static ISimConnectDynamic CreateSimConnectDataStructure()
         {
             ISimConnectDynamic retVal;
-            retVal = null;
+            retVal = new IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataStructure();
             return retVal;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static uint GetRequestID()
         {
-            return 0;
+            return (uint)Interlocked.Increment(ref requestCounter);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static uint GetNotificationGroupID()
         {
-            return 0;
+            return (uint)Interlocked.Increment(ref groupCounter);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetMaxPacketize(int maxSize)
         {
+            MaxPacketSize = maxSize;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static int GetMaxPacketSize()
         {
-            return 0;
+            return MaxPacketSize;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static void SetSimConnectVersion(SimConnectMode mode, Version version)
         {
+            AddVersion(mode, version);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         public static Version GetSimConnectVersion(SimConnectMode mode)
         {
-            return null;
+            lock (simConnectVersions)
+            {
+                return simConnectVersions.TryGetValue(mode, out Version version) ? version : null;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
@@ -178,28 +186,34 @@ namespace IXROREN.neXt.SimConnect
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static ulong GetTimestamp()
         {
-            return 0;
+            return (ulong)DateTime.UtcNow.Ticks;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void AddVersion(SimConnectMode mode, object d)
         {
+            lock (simConnectVersions)
+            {
+                simConnectVersions[mode] = (Version)d;
+            }
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void LogStartup(LogLevel value)
         {
+            logger?.Log(value, () => "SimConnectManager started, max packet size " + MaxPacketSize);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static object Combine(object d, object e)
         {
-            return null;
+            return string.Concat(d, e);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal static void WriteLog(object d)
         {
+            Trace.WriteLine(d);
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]

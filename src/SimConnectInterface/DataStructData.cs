@@ -16,6 +16,12 @@ namespace IXROREN.neXt.SimConnectInterface
         public SIMCONNECT_DATATYPE DatumType;
         public int Offset;
         /// <summary>
+        /// The simulator's datum name and units of this item.
+        /// </summary>
+        public string Name;
+        public string Units;
+        public SIMCONNECT_DATATYPE DataType => DatumType;
+        /// <summary>
         /// Holds the tick count of the most recent MarkDirty call, or 0 when clean; IsDirty depends
         /// only on this being positive.
         /// </summary>
@@ -28,14 +34,15 @@ namespace IXROREN.neXt.SimConnectInterface
         {
         }
         /// <summary>
-        /// Copies DatumType and Offset once, so later changes to the attribute do not reach this
-        /// item.
+        /// Copies the offset, datum and units names once, so later changes to the attribute do not
+        /// reach this item. DataStructureManager sets DatumType from the member's type.
         /// </summary>
         protected DataItemDataBase(IXROREN.neXt.SimConnect.Interfaces.IDataItemAttributeBase dia)
         {
             this.dia = dia;
-            this.DatumType = dia.DatumType;
-            this.Offset = dia.Offset;
+            this.Offset = dia.ItemOffset;
+            this.Name = (dia as IDataItemBoundBase)?.DatumName;
+            this.Units = (dia as IDataItemBoundBase)?.UnitsName;
         }
         public void MarkDirty()
         {
@@ -123,5 +130,37 @@ namespace IXROREN.neXt.SimConnectInterface
         public bool DynamicCreate;
         public DataStructAttribute dsa;
         public List<DataItemDataBase> members;
+        /// <summary>
+        /// HOME for the definitions of dynamic data objects, FSX for [DataStruct] types.
+        /// </summary>
+        public DataOrigin Origin;
+        /// <summary>
+        /// The array count sent with a write; 0 sends one element.
+        /// </summary>
+        public int arrayCountConsensus;
+        public string Name => type.Name;
+        public Type Type => type;
+        public Type Class => type;
+        public UInt32 defineID => eDefineID;
+    }
+
+    /// <summary>
+    /// A member that is kept by the library and not added to a simulator data definition.
+    /// </summary>
+    internal abstract class ManagedDataItemData : DataItemDataBase
+    {
+    }
+
+    /// <summary>
+    /// A bool member, which has no simulator data type of its own.
+    /// </summary>
+    internal abstract class BoolDataItemData : DataItemDataBase
+    {
+    }
+
+    internal enum DataOrigin
+    {
+        FSX,
+        HOME
     }
 }

@@ -3,11 +3,7 @@ using System.Collections.Generic;
 using System.Runtime.CompilerServices;
 using System.Windows.Forms;
 using IXROREN.neXt.SimConnect.Interfaces;
-using IXROREN.neXt.SimConnectInterface.Base;
 using IXROREN.neXt.SimConnectInterface.Custom;
-using IXROREN.neXt.SimConnectInterface.Custom.Server;
-using IXROREN.neXt.SimConnectInterface.Logging;
-using IXROREN.neXt.SimConnectInterface.SimVar;
 namespace IXROREN.neXt.SimConnectInterface
 {
 	/// <summary>
@@ -104,7 +100,15 @@ namespace IXROREN.neXt.SimConnectInterface
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsConnected(this System.Net.Sockets.Socket socket)
 		{
-			return true;
+			try
+			{
+				// Readable with nothing to read means the other side has closed.
+				return socket.Connected && !(socket.Poll(0, System.Net.Sockets.SelectMode.SelectRead) && socket.Available == 0);
+			}
+			catch (System.Exception)
+			{
+				return false;
+			}
 		}
 	}
 	/// <summary>

@@ -7,27 +7,47 @@ using System.Net;
 using System.Diagnostics;
 using IXROREN.neXt.SimConnect;
 using IXROREN.neXt.SimConnect.Interfaces;
+using IXROREN.neXt.Logging;
+using IXROREN.neXt.SimConnect.Serializers;
 using IXROREN.neXt.SimConnectInterface.Custom;
-using IXROREN.neXt.SimConnect.GenericClientDataObjects;
+using IXROREN.neXt.SimConnectInterface.Helpers;
+using DataStructDynamic = IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataBase;
+using SIMCONNECT_CLIENT_STATE = IXROREN.neXt.SimConnectInterface.MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH;
 
 namespace IXROREN.neXt.SimConnectInterface
 {
     internal sealed partial class SimConnect : ISimConnect, ISimConnectEvents, ISimConnectBase, ISimConnectNative, ISimConnectManaged, ISimConnectInternal
     {
-        public SimConnect()
+        public SimConnect() : this(null, false)
         {
         }
 
-        public SimConnect(object syncObject)
+        public SimConnect(object syncObject) : this(syncObject, false)
         {
         }
 
-        public SimConnect(bool bSerialize)
+        public SimConnect(bool bSerialize) : this(null, bSerialize)
         {
         }
 
+        /// <summary>
+        /// With bSerialize set, the events are raised while holding syncObject (or a lock of the
+        /// connection's own when none is given).
+        /// </summary>
         public SimConnect(object syncObject, bool bSerialize)
         {
+            instanceId = System.Threading.Interlocked.Increment(ref instanceCounter);
+            syncRoot = syncObject ?? new object();
+            serialize = bSerialize;
+            log = LogManager.GetLogger(nameof(SimConnect) + instanceId);
+            smartLock = new SmartLock(nameof(SimConnect) + instanceId);
+            requestMap = new System.Collections.Concurrent.ConcurrentDictionary<uint, KHNPKLEGPPMGIMPDPDEMNLGKFMBFJELCFHPJ>();
+            dataRequestMap = new System.Collections.Concurrent.ConcurrentDictionary<uint, KHNPKLEGPPMGIMPDPDEMNLGKFMBFJELCFHPJ>();
+            clientEvents = new System.Collections.Concurrent.ConcurrentDictionary<string, ClientEventRegistration>();
+            dynamicData = new System.Collections.Concurrent.ConcurrentDictionary<string, DynamicSimConnectDataBase>();
+            handler = new NAIFGDIIPKKCGNLEEHGJFNCODMBDJLNIGIOB();
+            dsm = new DataStructureManager();
+            UpdateStates(SIMCONNECT_CLIENT_STATE.Created);
         }
 
         private static int DataSourceWaitTimeout(object state)
@@ -333,11 +353,21 @@ namespace IXROREN.neXt.SimConnectInterface
 
         public void Close(Boolean sendCloseMessage = true)
         {
-            // The running event is set only when the connection was marked opened. The client
-            // state is moved to Closed in every case, including a second Close.
+            // The running event is reset, so the native calls send nothing more, only when the
+            // connection was marked opened. The client state is moved to Closed in every case,
+            // including a second Close.
             if (this.opened == true)
             {
-                FSimConnectFramework_IsRunning.Set();
+                if (sendCloseMessage)
+                {
+                    Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.Close));
+                }
+                FSimConnectFramework_IsRunning.Reset();
+                this.opened = false;
+                isClosing = true;
+                receiver?.Stop();
+                simConnectHandle?.Close();
+                tcpClient?.Close();
             }
 
             this.UpdateStates(SIMCONNECT_CLIENT_STATE.Closed);
@@ -542,7 +572,7 @@ namespace IXROREN.neXt.SimConnectInterface
                 // and uses datumId as the last argument.
                 var functionReturn = this.AddToDataDefinition(simConnectHandle, defineId, dataItem.Name, dataItem.Units, dataItem.DataType, datumId);
 
-                if (functionReturn < 0)
+                if ((Int32)functionReturn < 0)
                 {
                     var objHResult = new SimConnectException("Error on adding to data definition", ((Int32)functionReturn));
 
@@ -1219,14 +1249,15 @@ namespace IXROREN.neXt.SimConnectInterface
 
             if (dataInstance is ISimConnectDynamic)
             {
-                var dynamicDataObject = (ISimConnectDynamic)dataInstance;
+                var dynamicDataObject = (DynamicSimConnectDataBase)dataInstance;
                 var dataDefinition = dynamicDataObject.Definition;
 
                 // Dynamic objects are keyed by structure name, origin and object ident joined with
                 // '$'. For example, a structure "Engine" with origin HOME and ident 2 gives
                 // "Engine$HOME$2". Several objects of one structure can therefore coexist.
                 strDataStructName = GetDataStructName(dataDefinition.defineID) +
-                    "$" + dataDefinition.DataOrigin + "$" + dynamicDataObject.ObjectIdent;
+                    "$" + dataDefinition.Origin + "$" + dynamicDataObject.ObjectIdent;
+                HomeRequestNative = dataDefinition.defineID;
             }
             else
             {

@@ -184,15 +184,15 @@ namespace IXROREN.neXt.SimConnectInterface
             // NoInlining keeps each accessor a separate method that the JIT never folds into its
             // caller. The same holds for every member marked this way below.
             [MethodImpl(MethodImplOptions.NoInlining)]
-            
             get
             {
-                return 0;
+                return instanceId;
             }
             // Private setter, so only this class can assign the instance id.
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set
             {
+                instanceId = value;
             }
         }
 
@@ -202,13 +202,14 @@ namespace IXROREN.neXt.SimConnectInterface
             
             get
             {
-                return default(SimConnectMode);
+                return mode;
             }
             // Public setter, unlike ProtocolMode and InstanceID, so callers may change Mode from
             // outside.
             [MethodImpl(MethodImplOptions.NoInlining)]
             set
             {
+                mode = value;
             }
         }
 
@@ -218,25 +219,26 @@ namespace IXROREN.neXt.SimConnectInterface
             
             get
             {
-                return default(SimConnectMode);
+                return protocolMode;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set
             {
+                protocolMode = value;
             }
         }
 
         public bool IsNetworkConnection
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            
             get
             {
-                return true;
+                return isNetworkConnection;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
             private set
             {
+                isNetworkConnection = value;
             }
         }
 
@@ -248,13 +250,14 @@ namespace IXROREN.neXt.SimConnectInterface
         [SpecialName]
         private MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH GetCurrentState()
         {
-            return default(MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH);
+            return currentState;
         }
 
         [MethodImpl(MethodImplOptions.NoInlining)]
         [SpecialName]
         private void SetCurrentState(MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH value)
         {
+            currentState = value;
         }
 
         /// <summary>
@@ -265,10 +268,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvException += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvException -= value;
             }
         }
 
@@ -280,10 +285,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvOpen += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvOpen -= value;
             }
         }
 
@@ -295,10 +302,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvQuit += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvQuit -= value;
             }
         }
 
@@ -307,10 +316,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEvent += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEvent -= value;
             }
         }
 
@@ -319,10 +330,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventObjectAddremove += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventObjectAddremove -= value;
             }
         }
 
@@ -331,10 +344,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventFilename += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventFilename -= value;
             }
         }
 
@@ -343,10 +358,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventFrame += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventFrame -= value;
             }
         }
 
@@ -355,10 +372,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvSimobjectData += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvSimobjectData -= value;
             }
         }
 
@@ -367,10 +386,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvSimobjectDataBytype += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvSimobjectDataBytype -= value;
             }
         }
 
@@ -379,10 +400,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvWeatherObservation += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvWeatherObservation -= value;
             }
         }
 
@@ -391,10 +414,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvCloudState += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvCloudState -= value;
             }
         }
 
@@ -403,10 +428,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvAssignedObjectId += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvAssignedObjectId -= value;
             }
         }
 
@@ -415,10 +442,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvReservedKey += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvReservedKey -= value;
             }
         }
 
@@ -427,10 +456,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvCustomAction += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvCustomAction -= value;
             }
         }
 
@@ -439,10 +470,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvSystemState += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvSystemState -= value;
             }
         }
 
@@ -451,10 +484,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvClientData += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvClientData -= value;
             }
         }
 
@@ -463,10 +498,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventWeatherMode += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventWeatherMode -= value;
             }
         }
 
@@ -475,10 +512,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvAirportList += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvAirportList -= value;
             }
         }
 
@@ -487,10 +526,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvVorList += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvVorList -= value;
             }
         }
 
@@ -499,10 +540,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvNdbList += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvNdbList -= value;
             }
         }
 
@@ -511,10 +554,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvWaypointList += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvWaypointList -= value;
             }
         }
 
@@ -526,10 +571,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventMultiplayerServerStarted += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventMultiplayerServerStarted -= value;
             }
         }
 
@@ -541,10 +588,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventMultiplayerClientStarted += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventMultiplayerClientStarted -= value;
             }
         }
 
@@ -556,10 +605,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventMultiplayerSessionEnded += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventMultiplayerSessionEnded -= value;
             }
         }
 
@@ -568,10 +619,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventRaceEnd += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventRaceEnd -= value;
             }
         }
 
@@ -580,10 +633,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onRecvEventRaceLap += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onRecvEventRaceLap -= value;
             }
         }
 
@@ -595,10 +650,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onNetworkError += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onNetworkError -= value;
             }
         }
 
@@ -607,10 +664,12 @@ namespace IXROREN.neXt.SimConnectInterface
             [MethodImpl(MethodImplOptions.NoInlining)]
              add
             {
+                onOpenFailed += value;
             }
             [MethodImpl(MethodImplOptions.NoInlining)]
              remove
             {
+                onOpenFailed -= value;
             }
         }
 
@@ -620,10 +679,9 @@ namespace IXROREN.neXt.SimConnectInterface
         public int LastSentPacketID
         {
             [MethodImpl(MethodImplOptions.NoInlining)]
-            
             get
             {
-                return 0;
+                return lastSentPacketId;
             }
         }
 
@@ -634,6 +692,7 @@ namespace IXROREN.neXt.SimConnectInterface
         [MethodImpl(MethodImplOptions.NoInlining)]
         internal void ProcessError(string msg, params object[] args)
         {
+            log.Log(LogLevel.Error, () => args.Length == 0 ? msg : string.Format(msg, args));
         }
 
         /// <summary>
@@ -643,6 +702,30 @@ namespace IXROREN.neXt.SimConnectInterface
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DispatchReceive(BIPMNGOLNGEJDAGHFMOOBIMKANIDCFLAKFKI receiver, MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message)
         {
+            // A packet read by a receiver this connection has replaced is dropped.
+            if (receiver != this.receiver)
+            {
+                return;
+            }
+            try
+            {
+                if (serialize)
+                {
+                    lock (syncRoot)
+                    {
+                        Dispatch(message);
+                    }
+                }
+                else
+                {
+                    Dispatch(message);
+                }
+            }
+            catch (Exception e)
+            {
+                // A failing handler must not end the receive loop.
+                ProcessError("handling {0} failed: {1}", message.Id, e);
+            }
         }
 
         /// <summary>
@@ -652,6 +735,42 @@ namespace IXROREN.neXt.SimConnectInterface
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleRecvEvent(MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message, SIMCONNECT_RECV_EVENT recvEvent)
         {
+            switch (message.Id)
+            {
+                case SIMCONNECT_RECV_ID.EVENT:
+                    onRecvEvent?.Invoke(this, recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_OBJECT_ADDREMOVE:
+                    onRecvEventObjectAddremove?.Invoke(this, (SIMCONNECT_RECV_EVENT_OBJECT_ADDREMOVE)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_FILENAME:
+                    onRecvEventFilename?.Invoke(this, (SIMCONNECT_RECV_EVENT_FILENAME)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_FRAME:
+                    onRecvEventFrame?.Invoke(this, (SIMCONNECT_RECV_EVENT_FRAME)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.CUSTOM_ACTION:
+                    onRecvCustomAction?.Invoke(this, (SIMCONNECT_RECV_CUSTOM_ACTION)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_WEATHER_MODE:
+                    onRecvEventWeatherMode?.Invoke(this, (SIMCONNECT_RECV_EVENT_WEATHER_MODE)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_MULTIPLAYER_SERVER_STARTED:
+                    onRecvEventMultiplayerServerStarted?.Invoke(this, (SIMCONNECT_RECV_EVENT_MULTIPLAYER_SERVER_STARTED)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_MULTIPLAYER_CLIENT_STARTED:
+                    onRecvEventMultiplayerClientStarted?.Invoke(this, (SIMCONNECT_RECV_EVENT_MULTIPLAYER_CLIENT_STARTED)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_MULTIPLAYER_SESSION_ENDED:
+                    onRecvEventMultiplayerSessionEnded?.Invoke(this, (SIMCONNECT_RECV_EVENT_MULTIPLAYER_SESSION_ENDED)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_RACE_END:
+                    onRecvEventRaceEnd?.Invoke(this, (SIMCONNECT_RECV_EVENT_RACE_END)recvEvent);
+                    break;
+                case SIMCONNECT_RECV_ID.EVENT_RACE_LAP:
+                    onRecvEventRaceLap?.Invoke(this, (SIMCONNECT_RECV_EVENT_RACE_LAP)recvEvent);
+                    break;
+            }
         }
 
         /// <summary>
@@ -661,6 +780,18 @@ namespace IXROREN.neXt.SimConnectInterface
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleRecvData(MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message, SIMCONNECT_RECV_DATA_BASE recvData)
         {
+            switch (message.Id)
+            {
+                case SIMCONNECT_RECV_ID.SIMOBJECT_DATA:
+                    onRecvSimobjectData?.Invoke(this, (SIMCONNECT_RECV_SIMOBJECT_DATA)recvData);
+                    break;
+                case SIMCONNECT_RECV_ID.SIMOBJECT_DATA_BYTYPE:
+                    onRecvSimobjectDataBytype?.Invoke(this, (SIMCONNECT_RECV_SIMOBJECT_DATA_BYTYPE)recvData);
+                    break;
+                case SIMCONNECT_RECV_ID.CLIENT_DATA:
+                    onRecvClientData?.Invoke(this, (SIMCONNECT_RECV_CLIENT_DATA)recvData);
+                    break;
+            }
         }
     }
 }

@@ -51,4 +51,13 @@ namespace IXROREN.neXt.SimConnect.DataDefinitions
         public EJDDHAGMLKIMPAIHPFOIMMLEADCMPOKGNOEA Kind;
         public abstract Type FieldType { get; }
     }
+
+    /// <summary>
+    /// What kind of member a DataMember maps: a field or a property.
+    /// </summary>
+    internal enum EJDDHAGMLKIMPAIHPFOIMMLEADCMPOKGNOEA
+    {
+        Field,
+        Property
+    }
 }

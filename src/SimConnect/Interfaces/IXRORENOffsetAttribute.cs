@@ -1,4 +1,3 @@
-using IXROREN.neXt.SimConnect.Settings;
 using System;
 
 namespace IXROREN.neXt.SimConnect.Interfaces
@@ -9,6 +8,9 @@ namespace IXROREN.neXt.SimConnect.Interfaces
     [AttributeUsage(AttributeTargets.Field | AttributeTargets.Property)]  //Fields & Properties
     public class IXRORENOffsetAttribute : ClientDataItemAttribute
     {
+        public IXRORENOffsetAttribute(int itemIndex, int itemSize) : base(itemIndex, itemSize)
+        {
+        }
         /// <summary>
         /// Category, Name and Description are named attribute arguments, settable in the attribute
         /// usage alongside the base ClientDataItemAttribute settings.
@@ -17,19 +19,19 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// <summary>
         /// Gruppenname des Datenobjektes
         /// </summary>
-        public string Category { get { return null; } set { } }
+        public string Category { get { return _Category; } set { _Category = value; } }
 
         private string _Name;
         /// <summary>
         /// Name des Datenobjektes
         /// </summary>
-        public string Name { get { return null; } set { } }
+        public string Name { get { return _Name; } set { _Name = value; } }
 
         private string _Description;
         /// <summary>
         /// Beschreibung des Datenobjektes
         /// </summary>
-        public string Description { get { return null; } set { } }
+        public string Description { get { return _Description; } set { _Description = value; } }
 
         /// <summary>
         /// Marks whether clients may write the data item or only read it.
@@ -38,7 +40,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// <summary>
         /// Gibt an, ob das Datenobjekt nur lesbar ist
         /// </summary>
-        public bool ReadOnly { get { return true; } set { } }
+        public bool ReadOnly { get { return _ReadOnly; } set { _ReadOnly = value; } }
 
         /// <summary>
         /// Marks whether the data item may be offered for selection.
@@ -47,7 +49,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// <summary>
         /// Gibt an, ob das Datenobjekt auswählbar ist
         /// </summary>
-        public bool Selectable { get { return true; } set { } }
+        public bool Selectable { get { return _Selectable; } set { _Selectable = value; } }
 
         /// <summary>
         /// The type is held as a string, not a System.Type, so it can be given as a named attribute
@@ -57,6 +59,6 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// <summary>
         /// Gibt den Typ des Datenobjektes an
         /// </summary>
-        public string ValueType { get { return null; } set { } }
+        public string ValueType { get { return _ValueType; } set { _ValueType = value; } }
     }
 }

@@ -1,4 +1,3 @@
-using IXROREN.neXt.SimConnect.Settings;
 using System;
 
 namespace IXROREN.neXt.SimConnect.Interfaces
@@ -19,13 +18,13 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// Attribut zur Kennzeichnung eines simulatorinternen Datenobjektes während der Compilezeit
         /// </summary>
         /// <param name="itemIndex">DatenobjektIndex von 0-n</param>
-        public InternalDataItemAttribute(int itemIndex) { }
+        public InternalDataItemAttribute(int itemIndex) { ItemIndex = itemIndex; }
         /// <summary>
         /// Attribut zur Kennzeichnung eines simulatorinternen Datenobjektes während der Compilezeit
         /// </summary>
         /// <param name="itemIndex">DatenobjektIndex von 0-n</param>
         /// <param name="itemSize">ItemGröße in byte</param>
-        public InternalDataItemAttribute(int itemIndex, int itemSize) { }
+        public InternalDataItemAttribute(int itemIndex, int itemSize) { ItemIndex = itemIndex; ItemSize = itemSize; }
 
     }
 

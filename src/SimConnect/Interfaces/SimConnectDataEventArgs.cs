@@ -1,4 +1,3 @@
-using IXROREN.neXt.SimConnect.Settings;
 using System;
 using System.Collections.Generic;
 using System.ComponentModel;
@@ -15,19 +14,19 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// <summary>
         /// Name des Datenpunktes der geändert wurde
         /// </summary>
-        public string Name { get { return ""; } internal set { } }
+        public string Name { get { return _Name; } internal set { _Name = value; } }
 
         private object _OldValue;
         /// <summary>
         /// Vorheriger Wert
         /// </summary>
-        public object OldValue { get { return null; } internal set { } }
+        public object OldValue { get { return _OldValue; } internal set { _OldValue = value; } }
 
         private object _NewValue;
         /// <summary>
         /// Neuer Wert
         /// </summary>
-        public object NewValue { get { return null; } internal set { } }
+        public object NewValue { get { return _NewValue; } internal set { _NewValue = value; } }
 
         /// <summary>
         /// When false, the event fires inside data processing. Consumers must then not rely on
@@ -39,7 +38,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// Falls false, wird das Ereignis innerhalb des DataProcessing Ablaufs ausgelöst. Dabei ist aber nicht sichergestellt, 
         /// dass die Reihenfolge der Änderung im Simulator auch die Reihenfolge der ausgelösten Ereignisse ist.
         /// </summary>
-        public bool Immediate { get { return true; } internal set { } }
+        public bool Immediate { get { return _Immediate; } internal set { _Immediate = value; } }
 
         /// <summary>
         /// Readonly, so it can be assigned only in a constructor and cannot change after creation.
@@ -48,7 +47,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         /// <summary>
         /// Zeitstempel des Eventaufrufs
         /// </summary>
-        public ulong CreationTime { get { return 0; } }
+        public ulong CreationTime { get { return _CreationTime; } }
 
 
 
@@ -59,19 +58,27 @@ namespace IXROREN.neXt.SimConnect.Interfaces
 
         public SimConnectDataEventArgs(string eventName)
         {
+            _Name = eventName;
+            _Immediate = true;
+            _CreationTime = IXROREN.neXt.SimConnectInterface.Helpers.EnvironmentEx.TickCount64;
+            _EventHandlingState = new HashSet<string>();
         }
 
         public SimConnectDataEventArgs(IDynamicSimConnectDataItem dataItem, object newValue, object oldValue)
+            : this(dataItem.DatumName, newValue, oldValue)
         {
         }
 
         public SimConnectDataEventArgs(string dataItem, object newValue, object oldValue)
+            : this(dataItem)
         {
+            _NewValue = newValue;
+            _OldValue = oldValue;
         }
 
         public override String ToString()
         {
-            return "";
+            return $"{_Name}: {_OldValue} -> {_NewValue}";
         }
 
         /// <summary>
@@ -80,17 +87,18 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         private HashSet<string> _EventHandlingState;
         public void SetHandled(string eventName)
         {
+            _EventHandlingState.Add(eventName);
         }
 
         public bool GetHandled(string eventName)
         {
-            return true;
+            return _EventHandlingState.Contains(eventName);
         }
 
         /// <summary>
         /// Explicit implementation of IHandledEventArgs.Handled. Access through that interface uses
         /// this member, not HandledEventArgs.Handled.
         /// </summary>
-        bool IHandledEventArgs.Handled { get { return true; } set { } }
+        bool IHandledEventArgs.Handled { get { return Handled; } set { Handled = value; } }
     }
 }

@@ -15,6 +15,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
         FSW,
         XPLANE,
         DCS,
-        P3D4
+        P3D4,
+        FSX_COMPAT
 	}
 }

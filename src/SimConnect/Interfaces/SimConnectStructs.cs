@@ -56,6 +56,14 @@ namespace IXROREN.neXt.SimConnect.Interfaces {
            bool OnGround,
            uint Airspeed)
         {
+            this.Latitude = Latitude;
+            this.Longitude = Longitude;
+            this.Altitude = Altitude;
+            this.Pitch = Pitch;
+            this.Bank = Bank;
+            this.Heading = Heading;
+            this.OnGround = OnGround;
+            this.Airspeed = Airspeed;
         }
     }
     /// <summary>
@@ -97,6 +105,9 @@ namespace IXROREN.neXt.SimConnect.Interfaces {
         double Latitude,
         double Longitude,
         double Altitude) {
+            this.Latitude = Latitude;
+            this.Longitude = Longitude;
+            this.Altitude = Altitude;
         }
     }
 
@@ -180,22 +191,32 @@ namespace IXROREN.neXt.SimConnect.Interfaces {
         SIMCONNECT_WAYPOINT_FLAGS Flags,
         double ktsSpeed,
         double percentThrottle)
-        { }
+        {
+            this.Latitude = Latitude;
+            this.Longitude = Longitude;
+            this.Altitude = Altitude;
+            this.Flags = Flags;
+            this.ktsSpeed = ktsSpeed;
+            this.percentThrottle = percentThrottle;
+        }
 
         public SIMCONNECT_DATA_WAYPOINT(double Latitude,
         double Longitude,
         double Altitude,
         SIMCONNECT_WAYPOINT_FLAGS Flags,
         double SpeedOrThrottle)
+            : this(Latitude, Longitude, Altitude, Flags,
+                (Flags & SIMCONNECT_WAYPOINT_FLAGS.THROTTLE_REQUESTED) == 0 ? SpeedOrThrottle : 0,
+                (Flags & SIMCONNECT_WAYPOINT_FLAGS.THROTTLE_REQUESTED) != 0 ? SpeedOrThrottle : 0)
         { }
 
         public SIMCONNECT_DATA_WAYPOINT(double Latitude,
         double Longitude,
         double Altitude,
-        SIMCONNECT_WAYPOINT_FLAGS Flags) { }
+        SIMCONNECT_WAYPOINT_FLAGS Flags) : this(Latitude, Longitude, Altitude, Flags, 0, 0) { }
 
         public SIMCONNECT_DATA_WAYPOINT(double Latitude,
         double Longitude,
-        double Altitude) {}
+        double Altitude) : this(Latitude, Longitude, Altitude, 0, 0, 0) {}
     }
 }

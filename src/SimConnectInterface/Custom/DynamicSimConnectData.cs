@@ -1,5 +1,4 @@
 using IXROREN.neXt.SimConnect.Interfaces;
-using IXROREN.neXt.SimConnectInterface.Definitions;
 
 namespace IXROREN.neXt.SimConnectInterface.Custom
 {

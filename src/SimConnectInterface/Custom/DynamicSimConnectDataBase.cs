@@ -15,7 +15,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
     {
         #region static section
 
-        protected static ILog logger;
+        protected static ILog logger = LogManager.GetLogger(nameof(DynamicSimConnectDataBase));
         /// <summary>
         /// Object unique number counter
         /// </summary>
@@ -82,6 +82,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             // static field is not atomic, so instances built at the same time on different threads
             // can get the same number.
             ObjectNumber = ++nextObjectNumber;
+            MappingBase<ISimConnectDynamicInternal>.AllMappings[this] = new MappingBase<ISimConnectDynamicInternal>();
         }
 
 
@@ -94,6 +95,32 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         }
 
         public IList<string> AllKeys => items.Keys.ToList();
+
+        #region definition
+        /// <summary>
+        /// The definition the connection built from the items (RegisterDynamicObject).
+        /// </summary>
+        internal DataStructData Definition { get; set; }
+        /// <summary>
+        /// Tells this object apart from the other objects of its structure.
+        /// </summary>
+        internal long ObjectIdent => ObjectNumber;
+        public Type Type => GetType();
+        protected uint UPDATE_DEFINITION_ID => DefineID;
+        /// <summary>
+        /// A COM object the data is bound to, if any; released on Dispose.
+        /// </summary>
+        protected object _instance;
+        #endregion
+
+        #region ISimConnectDynamicInternal
+        public MappingBase<ISimConnectDynamicInternal> Parent => MappingBase<ISimConnectDynamicInternal>.AllMappings[this];
+        public int GetUnitId(string units) => Parent.GetUnitId(units);
+        public int RegUnitIfNew(string units) => Parent.RegUnitIfNew(units);
+        public bool StaticMode => isSingleUpdateMode;
+        public bool WriteAccess { get; set; } = true;
+        public bool Dirty { get => IsDirty; set => IsDirty = value; }
+        #endregion
 
         public void Clear()
         {
@@ -142,17 +169,13 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         public virtual IDynamicSimConnectDataItem AddDataItem(string id, string name, string units, float epsilon = 0, double correctionfactor = 1.0)
         {
             // The item keeps a reference to this object as its owner.
-            var item = new DynamicSimConnectDataItem(this as ISimConnectDynamicInternal, name, id)
-            {
-                units = units,
-                epsilon = epsilon,
-                correctionfactor = correctionfactor
-            };
+            var item = new DynamicSimConnectDataItem(this as ISimConnectDynamicInternal, id, name, units, false, correctionfactor, epsilon);
             // TryAdd leaves an existing entry untouched when the id is already present. A
             // duplicate id therefore returns the first item, keeps its units, epsilon and
             // correction factor, and attaches no second Changed handler.
             if (items.TryAdd(id, item))
             {
+                item.InternalIndex = (short)lastindex++;
                 item.Changed += OnItemChanged;
             }
             // Reads the entry back rather than returning the new item, so callers always receive
@@ -346,9 +369,9 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             if (this.IsResetable) t = "resetable_structure";
             // The SimType value is appended only when an item with that exact id exists and its
             // value is not null. Otherwise GetValue would throw.
-            if (this.IsKnown(nameof(ISimConnectDynamic.SimType)))
+            if (this.IsKnown("SimType"))
             {
-                object s = GetValue(nameof(ISimConnectDynamic.SimType));
+                object s = GetValue("SimType");
                 if (s != null) t = $"{t}_{s}";
             }
             return t;
@@ -375,7 +398,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             this.DefineID = defineID;
             // Attach resets the type name and flags every time it runs, so any values set earlier
             // are overwritten.
-            TypeName = nameof(DynamicSimConnectData);
+            TypeName = nameof(DynamicSimConnectDataObject);
             IsClientStructure = false;
             IsResetable = false;
             IsActive = false;
@@ -498,7 +521,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             {
                 try
                 {
-                    clone[0] = new DynamicSimConnectData();
+                    clone[0] = new DynamicSimConnectDataObject();
                     // The clone shares the connection and the definition ID but copies no items
                     // and no request or object IDs.
                     clone[0].Attach(this.simConnect, this.DefineID);
@@ -519,7 +542,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         {
             // Several items can share one index, and all of them receive the value. The method
             // always returns null.
-            var items =  this.DataItems.Where(i => i.index == index).ToList();
+            var items =  this.DataItems.Where(i => i.InternalIndex == index).ToList();
             IDynamicSimConnectDataItem result = null;
             Action setAction = () =>
             {
@@ -570,6 +593,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
                     });
                 }
 
+                MappingBase<ISimConnectDynamicInternal>.AllMappings.TryRemove(this, out _);
                 disposedValue = true;
             }
         }

@@ -1,4 +1,3 @@
-using Microsoft.FlightSimulator.SimConnect;
 using IXROREN.neXt.Logging;
 using IXROREN.neXt.SimConnect.Interfaces;
 using System;
@@ -31,7 +30,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// Lowercase value is a different property from Value: it holds the initial default picked
         /// per unit in the constructor, while Value holds the current reading.
         /// </summary>
-        private object value
+        internal object value
         {
             get { return _initialValue; }
             set { _initialValue = value; }
@@ -248,6 +247,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
                 else
                     this.Value = Activator.CreateInstance(BaseType, true);
             }
+            resetValue = this.value;
 
             }
             catch (Exception ex)
@@ -272,6 +272,15 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             }
         }
 
+        /// <summary>
+        /// Raises ValueChanged with the current value, whether or not it changed.
+        /// </summary>
+        public void ForceUpdate()
+        {
+            ForcedUpdate = true;
+            OnValueChanged(OldValue, Value);
+        }
+
         public void OnValueChanged(object oldValue, object newValue, IDynamicSimConnectDataItem realTarget = null)
         {
             // realTarget lets another item appear as the event sender and name while this item
@@ -282,7 +291,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             // A pending forced update counts as delivered once a change has been raised.
             ForcedUpdate = false;
             if (ValueChanged != null)
-                ValueChanged(o, new SimConnectDataEventArgs() { Name = o.Name, Value = newValue, OldValue = oldValue });
+                ValueChanged(o, new SimConnectDataEventArgs(o, newValue, oldValue));
         }
 
         public override object GetVal(object obj)

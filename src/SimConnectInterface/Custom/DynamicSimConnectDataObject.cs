@@ -6,8 +6,6 @@ using System.Runtime.InteropServices;
 
 using IXROREN.neXt.SimConnect;
 using IXROREN.neXt.SimConnect.Interfaces;
-using IXROREN.neXt.S42;
-using IXROREN.neXt.Debug.CustomExceptions;
 
 
 namespace IXROREN.neXt.SimConnectInterface.Custom
@@ -42,6 +40,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// </summary>
         public override void StopUpdates(uint objectID = 0)
         {
+            StopUpdates(RequestID, objectID);
         }
 
         public override void ForceUpdate(uint objectID = 0)

@@ -8,8 +8,6 @@ using System.Runtime.InteropServices;
 
 using IXROREN.neXt.SimConnect;
 using IXROREN.neXt.SimConnect.Interfaces;
-using IXROREN.neXt.S42;
-using IXROREN.neXt.Debug.CustomExceptions;
 
 
 namespace IXROREN.neXt.SimConnectInterface.Custom
@@ -62,6 +60,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// </summary>
         public override void StopUpdates(uint objectID = 0)
         {
+            StopUpdates(RequestID, objectID);
         }
         /// <summary>
         /// Returns the same instance rather than a copy, so callers of Clone share its state and

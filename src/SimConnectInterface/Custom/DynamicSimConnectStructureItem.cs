@@ -3,8 +3,6 @@ using System.Collections.Concurrent;
 using IXROREN.neXt.Logging;
 using IXROREN.neXt.SimConnect;
 using IXROREN.neXt.SimConnect.Interfaces;
-using IXROREN.neXt.SimConnect.Management;
-using IXROREN.neXt.SimConnect.Serializers;
 
 namespace IXROREN.neXt.SimConnectInterface.Custom
 {

@@ -1,12 +1,11 @@
 using System;
 using Microsoft.Win32.SafeHandles;
-using IXROREN.neXt.Host;
 using IXROREN.neXt.Logging;
 using IXROREN.neXt.SimConnect.Interfaces;
 using IXROREN.neXt.SimConnect.Serializers;
-using SimConnect;
 using System.Windows;
 using System.Collections.Concurrent;
+using IXROREN.neXt.SimConnectInterface.Helpers;
 using System.Timers;
 
 
@@ -52,7 +51,25 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <param name="callout">The callout.</param>
         public static void CleanUp(object sender, object callout)
         {
+            lock (cleanUpLock)
+            {
+                // An exception names its packet within moments; older packets are dropped.
+                DateTime oldest = DateTime.UtcNow - MaxAge;
+                foreach (var entry in SentPackets)
+                {
+                    if (entry.Value.Created < oldest)
+                    {
+                        SentPackets.TryRemove(entry.Key, out _);
+                        AddedNames.TryRemove(entry.Key, out _);
+                    }
+                }
+            }
         }
+
+        /// <summary>
+        /// How long a sent packet is kept.
+        /// </summary>
+        internal static TimeSpan MaxAge = TimeSpan.FromSeconds(30);
         /// <summary>
         /// Initializes this instance.
         /// </summary>
@@ -67,9 +84,10 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <returns></returns>
         public static SendPacket GetSentPacket(uint packetID)
         {
-            // Returns the type default for any ID, including unknown ones, so callers must handle
-            // a missing packet.
-            return default(SendPacket);
+            // Returns the type default for an unknown or dropped ID, so callers must handle a
+            // missing packet.
+            SentPackets.TryGetValue(packetID, out SendPacket packet);
+            return packet;
         }
         /// <summary>
         /// Gets the name of the packet.
@@ -78,8 +96,9 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <returns></returns>
         public static string GetPacketName(uint packetID)
         {
-            // Returns null for every ID.
-            return default(string);
+            // Returns null for an unknown or dropped ID.
+            AddedNames.TryGetValue(packetID, out string name);
+            return name;
         }
         /// <summary>
         /// Dumps the packet.
@@ -88,7 +107,11 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <param name="asError">if set to <c>true</c> [as error].</param>
         public static void DumpPacket(SendPacket packet, bool asError = true)
         {
-
+            if (packet == null)
+            {
+                return;
+            }
+            logger.Log(asError ? LogLevel.Error : LogLevel.Debug, () => $"packet {packet.PacketID} {packet.Name} ({packet.Size} bytes, id {((uint)packet.Type).ToHexString()}){Environment.NewLine}{packet.Data?.HexDump()}");
         }
         /// <summary>
         /// Dumps the packet.
@@ -97,7 +120,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <param name="asError">if set to <c>true</c> [as error].</param>
         public static void DumpPacket(uint packet, bool asError = true)
         {
-            //no-op        
+            DumpPacket(GetSentPacket(packet), asError);
         }
         /// <summary>
         /// Registers the packet.
@@ -105,6 +128,8 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <param name="packet">The packet.</param>
         public static void RegisterPacket(SendPacket packet)
         {
+            SentPackets[packet.PacketID] = packet;
+            AddedNames[packet.PacketID] = packet.Name;
         }
     }
 }

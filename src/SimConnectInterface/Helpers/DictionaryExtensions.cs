@@ -77,4 +77,9 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
             return value;
         }
     }
+
+    /// <summary>
+    /// Tests one entry of a dictionary, key and value together.
+    /// </summary>
+    internal delegate bool Predicate<TKey, TValue>(KeyValuePair<TKey, TValue> entry);
 }

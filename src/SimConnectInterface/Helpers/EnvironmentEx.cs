@@ -1,4 +1,5 @@
 using System;
+using System.Diagnostics;
 using System.Runtime.InteropServices;
 
 namespace IXROREN.neXt.SimConnectInterface.Helpers
@@ -15,18 +16,24 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         private static extern UInt64 GetTickCount64Call();
         static EnvironmentEx()
         {
+            Is32Bit = IntPtr.Size == 4;
         }
 
         private static ulong GetTickCount64()
         {
-            return 0uL;
+            if (Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 6)
+            {
+                return GetTickCount64Call();
+            }
+            // Elsewhere the monotonic clock behind Stopwatch also counts from system start.
+            return (ulong)(Stopwatch.GetTimestamp() / (Stopwatch.Frequency / 1000));
         }
 
         public static TimeSpan UpTime
         {
             get
             {
-                return TimeSpan.Zero;
+                return TimeSpan.FromMilliseconds(GetTickCount64());
             }
         }
 
@@ -34,7 +41,7 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         {
             get
             {
-                return 0;
+                return GetTickCount64();
             }
         }
 
@@ -42,7 +49,7 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         {
             get
             {
-                return 0;
+                return GetTickCount64() & 0xFFFFFFFFuL;
             }
         }
 
@@ -53,7 +60,7 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         {
             get
             {
-                return 0;
+                return (long)GetTickCount64();
             }
         }
 
@@ -61,7 +68,7 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         {
             get
             {
-                return null;
+                return Environment.OSVersion.VersionString;
             }
         }
 
@@ -69,7 +76,7 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         {
             get
             {
-                return true;
+                return Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 10;
             }
         }
     }

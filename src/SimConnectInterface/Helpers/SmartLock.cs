@@ -5,12 +5,20 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
 {
     internal class SmartLock
     {
-        public SmartLock()
+        public SmartLock() : this(nameof(SmartLock))
         {
         }
         public SmartLock(string name)
         {
+            _lock = new object();
+            _name = name;
         }
+        /// <summary>
+        /// True while the calling thread holds this lock.
+        /// </summary>
+        public bool IsLocked => Monitor.IsEntered(_lock);
+        private long _enteredTicks;
+        private int _depth;
         /// <summary>
         /// The logger and the duration limit are static, so all SmartLock instances share them.
         /// </summary>
@@ -25,24 +33,49 @@ namespace IXROREN.neXt.SimConnectInterface.Helpers
         /// </summary>
         public static TOut FuncInvoke<TOut>(Func<TOut> func)
         {
-            return default;
+            return func();
         }
         public TOut Lock<TOut>(Func<TOut> action)
         {
-            return default;
+            Monitor.Enter(_lock);
+            try
+            {
+                LogEnter();
+                return action();
+            }
+            finally
+            {
+                LogExit();
+                Monitor.Exit(_lock);
+            }
         }
         public void Lock(Action action)
         {
+            Lock(() => { action(); return true; });
         }
         private void LogEnter()
         {
+            // Only the outermost entry of a re-entered lock is timed.
+            if (_depth++ == 0)
+            {
+                _enteredTicks = Environment.TickCount;
+                _invokingMethod = new System.Diagnostics.StackTrace().GetFrame(3)?.GetMethod()?.Name;
+            }
         }
         private string GetLockText()
         {
-            return null;
+            return $"lock {_name} taken by {_invokingMethod}";
         }
         private void LogExit()
         {
+            if (--_depth == 0)
+            {
+                long held = Environment.TickCount - _enteredTicks;
+                if (held > _maxLockDuration)
+                {
+                    _logger.Log(LogLevel.Warn, () => $"{GetLockText()} was held {held} ms");
+                }
+            }
         }
         static SmartLock()
         {
