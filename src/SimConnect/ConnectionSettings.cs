@@ -31,7 +31,9 @@ namespace IXROREN.neXt.SimConnect
         private static Dictionary<string, string> Read()
         {
             var values = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
-            string path = Path.Combine(Path.GetDirectoryName(typeof(ConnectionSettings).Assembly.Location), FileName);
+            // CodeBase is where the library was loaded from, also when it runs from a shadow copy.
+            string library = new Uri(typeof(ConnectionSettings).Assembly.CodeBase).LocalPath;
+            string path = Path.Combine(Path.GetDirectoryName(library), FileName);
             if (File.Exists(path))
             {
                 foreach (string raw in File.ReadAllLines(path))

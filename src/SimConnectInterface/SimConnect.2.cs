@@ -1010,7 +1010,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <summary>
 		/// Check if the connection has been established.
 		/// </summary>
-		public bool IsConnected { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]get { return opened && (tcpClient == null || tcpClient.Client.IsConnected()); } }
+		public bool IsConnected { [System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]get { return opened && (tcpClient == null || tcpClient.Connected); } }
 
 		#region no longer used
 		/// <summary>

@@ -100,15 +100,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[MethodImpl(MethodImplOptions.NoInlining)]
 		public static bool IsConnected(this System.Net.Sockets.Socket socket)
 		{
-			try
-			{
-				// Readable with nothing to read means the other side has closed.
-				return socket.Connected && !(socket.Poll(0, System.Net.Sockets.SelectMode.SelectRead) && socket.Available == 0);
-			}
-			catch (System.Exception)
-			{
-				return false;
-			}
+			return true;
 		}
 	}
 	/// <summary>

@@ -190,6 +190,11 @@ namespace IXROREN.neXt.SimConnectInterface
 
         private void Start(string strAppName, Stream stream)
         {
+            // Opening an open connection first closes the one it had.
+            if (opened)
+            {
+                Close();
+            }
             if (this.Mode == SimConnectMode.NONE)
             {
                 this.Mode = DetectLocalSimulation();

@@ -37,7 +37,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
 		{
 			get
 			{
-				return null;
+				return new Version(dwApplicationVersionMajor, dwApplicationVersionMinor, dwApplicationBuildMajor, dwApplicationBuildMinor);
 			}
 		}
 
@@ -45,7 +45,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
 		{
 			get
 			{
-				return null;
+				return new Version(dwSimConnectVersionMajor, dwSimConnectVersionMinor, dwSimConnectBuildMajor, dwSimConnectBuildMinor);
 			}
 		}
 	}

@@ -1,0 +1,55 @@
+using System;
+using System.IO;
+using System.Threading;
+using IXROREN.neXt.SimConnect.Interfaces;
+using SimulatorStandIn;
+using Xunit;
+
+namespace IXROREN.neXt.SimConnect.Tests
+{
+    /// <summary>
+    /// The simulator stand-in started in-process on a free port, and connections to it.
+    /// </summary>
+    internal sealed class StandIn : IDisposable
+    {
+        private readonly StringWriter output = new StringWriter();
+
+        public StandIn(string pipeName = null)
+        {
+            Simulator = new Simulator(0, pipeName, TextWriter.Synchronized(output));
+            Simulator.Start();
+        }
+
+        public Simulator Simulator { get; }
+
+        public int Port => Simulator.Port;
+
+        public string Output => output.ToString();
+
+        /// <summary>
+        /// A connection opened on 127.0.0.1, once its OPEN has arrived.
+        /// </summary>
+        public ISimConnect Connect(string appName = "test")
+        {
+            ISimConnect sc = SimConnectManager.CreateSimConnectConnectionObject();
+            var opened = new ManualResetEventSlim();
+            sc.OnRecvOpen += (s, d) => opened.Set();
+            sc.Open(appName, "127.0.0.1", Port);
+            Assert.True(opened.Wait(5000), "no OPEN");
+            return sc;
+        }
+
+        public void Dispose()
+        {
+            Simulator.Dispose();
+        }
+
+        /// <summary>
+        /// Waits until the condition holds, at most five seconds.
+        /// </summary>
+        public static bool WaitFor(Func<bool> condition)
+        {
+            return SpinWait.SpinUntil(condition, 5000);
+        }
+    }
+}
