@@ -1,16 +1,61 @@
-// Joins the areas of the simulator stand-in (see Simulator.cs).
+// Joins the areas of the simulator stand-in (see Simulator.cs) and runs its clock.
+using System.Threading;
+
 namespace SimulatorStandIn
 {
     public sealed partial class Simulator
     {
+        /// <summary>
+        /// Milliseconds of one simulation frame.
+        /// </summary>
+        internal const int FrameMilliseconds = 50;
+
+        private Timer clock;
+        private int frame;
+
         partial void RegisterHandlers()
         {
+            LoadData();
             RegisterEventHandlers();
+            RegisterDataHandlers();
         }
 
         partial void Forget(Client client)
         {
             ForgetEvents(client);
+            ForgetData(client);
+        }
+
+        partial void StartTimers()
+        {
+            clock = new Timer(_ => Frame(), null, FrameMilliseconds, FrameMilliseconds);
+        }
+
+        partial void StopTimers()
+        {
+            clock?.Dispose();
+        }
+
+        /// <summary>
+        /// One simulation frame: the frame periods every time, the second period every
+        /// 1000 / FrameMilliseconds frames.
+        /// </summary>
+        private void Frame()
+        {
+            lock (state)
+            {
+                if (!running)
+                {
+                    return;
+                }
+                frame++;
+                DataPeriod(PeriodVisualFrame);
+                DataPeriod(PeriodSimFrame);
+                if (frame % (1000 / FrameMilliseconds) == 0)
+                {
+                    DataPeriod(PeriodSecond);
+                }
+            }
         }
     }
 }

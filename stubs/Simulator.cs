@@ -315,6 +315,11 @@ namespace SimulatorStandIn
             {
                 client.Exception(request, ExceptionId.SizeMismatch, 0);
             }
+            catch (Exception e)
+            {
+                Print($"client {client.Id}: {id} failed: {e.Message}");
+                client.Exception(request, ExceptionId.Error, 0);
+            }
         }
 
         private void Remove(Client client, string why)

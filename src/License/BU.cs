@@ -170,8 +170,9 @@ namespace IXROREN.neXt.SimConnect.Interfaces
 }
 namespace IXROREN.neXt.SimConnect.Interfaces
 {
-	public interface ISimConnectDynamic : IDisposable {
+	public interface ISimConnectDynamic : IDisposable, ISimConnectSingleUpdate {
 		event EventHandler<ISimConnect, ISimConnectDynamic> DataChanged;
+		event EventHandler<ISimConnectDynamic, ISimConnectDataEventArgs> ValueChanged;
 		uint DefineID { get; }
 		uint RequestID { get; }
 		uint ObjectID { get; }

@@ -36,7 +36,13 @@ namespace IXROREN.neXt.SimConnect
             string path = Path.Combine(Path.GetDirectoryName(library), FileName);
             if (File.Exists(path))
             {
-                foreach (string raw in File.ReadAllLines(path))
+                // Shared for writing, so the file can be edited while connections read it.
+                string text;
+                using (var reader = new StreamReader(new FileStream(path, FileMode.Open, FileAccess.Read, FileShare.ReadWrite | FileShare.Delete)))
+                {
+                    text = reader.ReadToEnd();
+                }
+                foreach (string raw in text.Split('\n'))
                 {
                     string line = raw.Split(';')[0].Trim();
                     int eq = line.IndexOf('=');

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 
 namespace IXROREN.neXt.SimConnectInterface
 {
@@ -988,7 +989,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// test for S_OK treat every cleared definition as a success.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int ClearDataDefinition(uint eDefineID) { return 0; }
+		public int ClearDataDefinition(uint eDefineID) { return Send(simConnectHandle, new IXROREN.neXt.SimConnect.Serializers.SendPacket(SIMCONNECT_SEND_ID.ClearDataDefinition).WriteUInt(eDefineID)); }
 		#endregion
 
 		/// <summary>
@@ -1131,7 +1132,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="dataStruct">the data struct containing the data to be retrieved.</param>
 		/// <returns>Returns a request ID if succeeded, zero otherwise. </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public uint RequestDataOnSimObjectType(uint dwRadiusMeters, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMOBJECT_TYPE type, IXROREN.neXt.SimConnect.Interfaces.ISimConnectDynamic dataStruct) { return 0; }
+		public uint RequestDataOnSimObjectType(uint dwRadiusMeters, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMOBJECT_TYPE type, IXROREN.neXt.SimConnect.Interfaces.ISimConnectDynamic dataStruct) { return RequestDataOnSimObjectType(dwRadiusMeters, type, (Custom.DynamicSimConnectDataBase)dataStruct); }
 
 		/// <summary>
 		/// Request information if any object of a given type is present in a sphere area.
@@ -1141,7 +1142,12 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="dataStruct">the data struct containing the data to be retrieved.</param>
 		/// <returns>Returns a request ID if succeeded, zero otherwise. </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public uint RequestDataOnSimObjectType(uint dwRadiusMeters, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMOBJECT_TYPE type, Custom.DynamicSimConnectDataBase dataStruct) { return 0; }
+		public uint RequestDataOnSimObjectType(uint dwRadiusMeters, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMOBJECT_TYPE type, Custom.DynamicSimConnectDataBase dataStruct)
+		{
+			uint requestID = IXROREN.neXt.SimConnect.SimConnectManager.GetRequestID();
+			RegisterDataObject(requestID, dataStruct);
+			return this.RequestDataOnSimObjectType(simConnectHandle, requestID, dataStruct.DefineID, dwRadiusMeters, type) < 0 ? 0 : requestID;
+		}
 		#endregion
 
 		/// <summary>
@@ -1151,10 +1157,24 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public uint RegisterDynamicObject(IXROREN.neXt.SimConnect.Interfaces.ISimConnectDynamic dataDefinitionObject)
 		{
-			// Zero is the only value returned, which the RequestDataOnSimObjectType comments
-			// describe as the failure result for an ID, so callers cannot tell a registered object
-			// from a rejected one.
-			return 0;
+			// Zero, the failure result for an ID, is returned when the definition could not be
+			// sent (a closed connection).
+			var dataObject = (Custom.DynamicSimConnectDataBase)dataDefinitionObject;
+			uint defineID = IXROREN.neXt.SimConnect.SimConnectManager.GetRequestID();
+			var items = dataObject.DataItems.Cast<Custom.DynamicSimConnectDataItem>().OrderBy(i => i.InternalIndex).ToList();
+			foreach (var item in items)
+			{
+				if ((int)this.AddToDataDefinition(simConnectHandle, defineID, item.ItemName, item.StringMode ? "" : item.Units, item.DatumType, item.StringMode ? 0f : item.ItemEpsilon, (uint)item.InternalIndex) < 0)
+				{
+					return 0;
+				}
+			}
+			dataObject.Attach(this, defineID);
+			dataObject.Definition = new DataStructData { type = dataObject.GetType(), eDefineID = defineID, Origin = DataOrigin.HOME, members = items.Cast<DataItemDataBase>().ToList() };
+			IndexDataStruct(dataObject.Definition, defineID);
+			dynamicData[defineID.ToString()] = dataObject;
+			dataObject.IsRegistered = true;
+			return defineID;
 		}
 
 		/// <summary>
@@ -1171,6 +1191,16 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public void UnregisterDynamicObject(IXROREN.neXt.SimConnect.Interfaces.ISimConnectDynamic dataDefinitionObject)
 		{
+			var dataObject = (Custom.DynamicSimConnectDataBase)dataDefinitionObject;
+			if (dynamicData.TryRemove(dataObject.DefineID.ToString(), out _))
+			{
+				if (dataObject.IsActive)
+				{
+					dataObject.StopUpdates(dataObject.ObjectID);
+				}
+				ClearDataDefinition(dataObject.DefineID);
+				dataObject.IsRegistered = false;
+			}
 		}
 
 		/// <summary>

@@ -10,7 +10,8 @@ using IXROREN.neXt.SimConnect;
 using IXROREN.neXt.SimConnect.Interfaces;
 using IXROREN.neXt.SimConnect.Serializers;
 using IXROREN.neXt.SimConnectInterface.Custom;
-using DataStructDynamic = IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataBase;
+// A data object a request fills: a dynamic data object or an instance of a [DataStruct] type.
+using DataStructDynamic = System.Object;
 using SIMCONNECT_CLIENT_STATE = IXROREN.neXt.SimConnectInterface.MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH;
 
 namespace IXROREN.neXt.SimConnectInterface
@@ -32,6 +33,11 @@ namespace IXROREN.neXt.SimConnectInterface
         private bool opened;
         private bool serialize;
         private readonly object sendLock = new object();
+
+        /// <summary>
+        /// Send ids count up across all connections, so PacketLogger names each packet by its id.
+        /// </summary>
+        private static int sendCounter;
 
         /// <summary>
         /// Raised when a definition could not be added.
@@ -269,7 +275,8 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 lock (sendLock)
                 {
-                    byte[] bytes = packet.Seal((uint)Interlocked.Increment(ref lastSentPacketId));
+                    lastSentPacketId = Interlocked.Increment(ref sendCounter);
+                    byte[] bytes = packet.Seal((uint)lastSentPacketId);
                     // Recorded before it goes out, so an EXCEPTION reply always finds its name.
                     PacketLogger.RegisterPacket(packet);
                     handle.Write(bytes, 0, bytes.Length);

@@ -11,7 +11,8 @@ using IXROREN.neXt.Logging;
 using IXROREN.neXt.SimConnect.Serializers;
 using IXROREN.neXt.SimConnectInterface.Custom;
 using IXROREN.neXt.SimConnectInterface.Helpers;
-using DataStructDynamic = IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataBase;
+// A data object a request fills: a dynamic data object or an instance of a [DataStruct] type.
+using DataStructDynamic = System.Object;
 using SIMCONNECT_CLIENT_STATE = IXROREN.neXt.SimConnectInterface.MGLJCBOFKFNEEEJDKOFIEBPDGNMOFDNGMGFH;
 
 namespace IXROREN.neXt.SimConnectInterface
@@ -46,7 +47,7 @@ namespace IXROREN.neXt.SimConnectInterface
             clientEvents = new System.Collections.Concurrent.ConcurrentDictionary<string, ClientEventRegistration>();
             dynamicData = new System.Collections.Concurrent.ConcurrentDictionary<string, DynamicSimConnectDataBase>();
             handler = new NAIFGDIIPKKCGNLEEHGJFNCODMBDJLNIGIOB();
-            dsm = new DataStructureManager();
+            dsm = new DataStructureManager(this);
             UpdateStates(SIMCONNECT_CLIENT_STATE.Created);
         }
 
@@ -375,7 +376,9 @@ namespace IXROREN.neXt.SimConnectInterface
 
         /// <summary>
         /// Lookup is by Type.Name only, so two types with the same short name in different
-        /// namespaces map to one entry. An unindexed type returns 0 and registers nothing.
+        /// namespaces map to one entry. An unindexed type is registered by the
+        /// DataStructureManager; a type that is no [DataStruct], or one registered while the
+        /// connection is closed, returns 0.
         /// </summary>
         public UInt32 RegisterDataDefinition(Type type)
         {
@@ -389,7 +392,7 @@ namespace IXROREN.neXt.SimConnectInterface
                 }
                 else
                 {
-                    return 0;
+                    return dsm.Register(type);
                 }
             }
 
@@ -407,6 +410,17 @@ namespace IXROREN.neXt.SimConnectInterface
 
         public void UnregisterDataDefinition(Type type)
         {
+            DataStructData dataStruct;
+            lock (lockObjectFSX)
+            {
+                if (!fsx_dataTypesByNameIndex.TryGetValue(type.Name, out dataStruct))
+                {
+                    return;
+                }
+                fsx_dataTypesByNameIndex.Remove(type.Name);
+            }
+            dsm.Unregister(dataStruct);
+            ClearDataDefinition(dataStruct.defineID);
         }
 
         public void UnregisterDataDefinition(String type)
@@ -421,7 +435,7 @@ namespace IXROREN.neXt.SimConnectInterface
             return AddToDataDefinition(did, eDefineID);
         }
 
-        private void IndexDataStruct(DataStructData dataStruct, UInt32 requestId)
+        internal void IndexDataStruct(DataStructData dataStruct, UInt32 requestId)
         {
             // Non-HOME structures go into the FSx indexes and HOME ones into the Home indexes. The
             // two sets never share a request list.
@@ -556,14 +570,14 @@ namespace IXROREN.neXt.SimConnectInterface
         {
         }
 
-        private Int32 AddDataItemToDefinition(DataItemDataBase dataItem, UInt32 defineId, int datumId)
+        internal Int32 AddDataItemToDefinition(DataItemDataBase dataItem, UInt32 defineId, int datumId)
         {
-            // The check, the native add and the index insert run under one lock, so two threads
-            // cannot both add the same define id.
+            // The native add and the index insert run under one lock, so the items of a definition
+            // are added in the order of their datum ids.
             lock (definitionLock)
             {
-                // If the data definition already exists, or cannot be created because is a Bool or Managed
-                if (fDefinitionIndex.ContainsKey(defineId) || (dataItem is ManagedDataItemData) || (dataItem is BoolDataItemData))
+                // If the data item cannot be created because is a Bool or Managed
+                if ((dataItem is ManagedDataItemData) || (dataItem is BoolDataItemData))
                 {
                     return 1;
                 }
@@ -586,7 +600,7 @@ namespace IXROREN.neXt.SimConnectInterface
                     return -1;
                 }
 
-                fDefinitionIndex.Add(defineId, dataItem);
+                fDefinitionIndex[defineId] = dataItem;
 
                 return 0;
             }
@@ -1270,8 +1284,6 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 if (!dataObjects.ContainsKey(strDataStructName))
                 {
-                    // Any instance that is not a DataStructDynamic fails this cast with
-                    // InvalidCastException.
                     dataObjects.Add(strDataStructName, (DataStructDynamic)dataInstance);
                 }
                 else
@@ -1308,11 +1320,10 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 return 0;
             }
-            var dataObject = (DataStructData)pDataSet;
-            // Size is one marshalled struct of dataObject.Class, and the count comes from
-            // arrayCountConsensus. Any pDataSet that is not a DataStructData fails the cast with
-            // InvalidCastException.
-            return SetDataOnSimObject(this.simConnectHandle, dataObject.defineID, dwObjectID, 0U, (UInt32)dataObject.arrayCountConsensus, (UInt32)Marshal.SizeOf(dataObject.Class), dataObject);
+            var dataObject = dsm.GetDataStruct(pDataSet);
+            // Size is one element of the structure, and the count comes from arrayCountConsensus.
+            // Any pDataSet that is no registered structure throws SimConnectException.
+            return SetDataOnSimObject(this.simConnectHandle, dataObject.defineID, dwObjectID, 0U, (UInt32)dataObject.arrayCountConsensus, (UInt32)dsm.SizeOf(dataObject), pDataSet);
         }
 
         public Int32 SetDataOnSimObject(UInt32 dwObjectID, SIMCONNECT_DATA_SET_FLAG Flags, Object pDataSet)
@@ -1321,10 +1332,10 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 return 0;
             }
-            // pDataSet must be a DataStructData or the cast throws. The size sent is that of a
-            // single marshalled struct.
-            var dataObject = (DataStructData)pDataSet;
-            return this.SetDataOnSimObject(this.simConnectHandle, dataObject.defineID, dwObjectID, Flags, (UInt32)dataObject.arrayCountConsensus, (UInt32)Marshal.SizeOf(dataObject.Class), dataObject);
+            // pDataSet must be a registered structure or this throws. The size sent is that of a
+            // single element.
+            var dataObject = dsm.GetDataStruct(pDataSet);
+            return this.SetDataOnSimObject(this.simConnectHandle, dataObject.defineID, dwObjectID, Flags, (UInt32)dataObject.arrayCountConsensus, (UInt32)dsm.SizeOf(dataObject), pDataSet);
         }
 
         public Int32 SetDataOnUserSimObject(System.Collections.IEnumerable DataSet)
@@ -1343,14 +1354,14 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 return 0;
             }
-            // Cast<DataStructData>() is lazy, and ToList forces it, so a wrong element type throws
-            // InvalidCastException here, before the native call.
-            List<DataStructData> dataObject = ((IEnumerable)DataSet).Cast<DataStructData>().ToList<DataStructData>();
-            // The byte count is the element count times the marshalled size of the first element's
-            // class. For example, 3 items of a 24-byte struct give 72. The first element's define
+            // Select is lazy, and ToList forces it, so an element that is no registered structure
+            // throws here, before the native call.
+            List<DataStructData> dataObject = ((IEnumerable)DataSet).Cast<object>().Select(dsm.GetDataStruct).ToList<DataStructData>();
+            // The byte count is the element count times the size of the first element's
+            // structure. For example, 3 items of a 24-byte struct give 72. The first element's define
             // id and class stand for the whole set, so every item should share them. An empty set
             // makes dataObject[0] throw ArgumentOutOfRangeException before anything is sent.
-            return this.SetDataOnSimObject(this.simConnectHandle, dataObject[0].defineID, dwObjectID, 0U, 0U, (UInt32)dataObject.Count<DataStructData>() * (UInt32)Marshal.SizeOf(dataObject[0].Class), dataObject);
+            return this.SetDataOnSimObject(this.simConnectHandle, dataObject[0].defineID, dwObjectID, 0U, 0U, (UInt32)dataObject.Count<DataStructData>() * (UInt32)dsm.SizeOf(dataObject[0]), DataSet);
         }
 
         public Int32 SetDataOnSimObject(UInt32 dwObjectID, SIMCONNECT_DATA_SET_FLAG Flags, IEnumerable DataSet)
@@ -1359,11 +1370,11 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 return 0;
             }
-            var dataObject = ((IEnumerable)DataSet).Cast<DataStructData>().ToList<DataStructData>();
+            var dataObject = ((IEnumerable)DataSet).Cast<object>().Select(dsm.GetDataStruct).ToList<DataStructData>();
             // Same sizing rule as the unflagged overload, e.g. 4 items of 16 bytes give 64. The
             // array count here is the first element's arrayCountConsensus, whereas the unflagged
             // overload passes 0. An empty set throws on dataObject[0].
-            return this.SetDataOnSimObject(this.simConnectHandle, dataObject[0].defineID, dwObjectID, Flags, (uint)dataObject[0].arrayCountConsensus, (uint)(Marshal.SizeOf(dataObject[0].Class) * dataObject.Count<DataStructData>()), dataObject);
+            return this.SetDataOnSimObject(this.simConnectHandle, dataObject[0].defineID, dwObjectID, Flags, (uint)dataObject[0].arrayCountConsensus, (uint)(dsm.SizeOf(dataObject[0]) * dataObject.Count<DataStructData>()), DataSet);
         }
 
         public Int32 MapInputEventToClientEvent(uint eGroupID, string szInputDefinition, uint eDownEventID)

@@ -780,6 +780,21 @@ namespace IXROREN.neXt.SimConnectInterface
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void HandleRecvData(MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message, SIMCONNECT_RECV_DATA_BASE recvData)
         {
+            // dwData holds the bytes as received: they are read into the dynamic data object of
+            // the define id, or into a new instance of its registered structure.
+            var bytes = (byte[])recvData.dwData;
+            bool tagged = (recvData.dwFlags & SIMCONNECT_DATA_REQUEST_FLAG.TAGGED) != 0;
+            DataStructData dataStruct;
+            if (message.Id != SIMCONNECT_RECV_ID.CLIENT_DATA && dynamicData.TryGetValue(recvData.dwDefineID.ToString(), out IXROREN.neXt.SimConnectInterface.Custom.DynamicSimConnectDataBase dataObject))
+            {
+                DataStructureManager.Read(dataObject, bytes, tagged);
+                recvData.dwData = dataObject;
+                dataObject.OnDataChanged();
+            }
+            else if ((dataStruct = dsm.Find(recvData.dwDefineID)) != null)
+            {
+                recvData.dwData = DataStructureManager.Read(dataStruct, bytes, tagged);
+            }
             switch (message.Id)
             {
                 case SIMCONNECT_RECV_ID.SIMOBJECT_DATA:

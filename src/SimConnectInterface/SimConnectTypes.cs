@@ -441,17 +441,5 @@ namespace IXROREN.neXt.SimConnectInterface
         }
     }
 
-    /// <summary>
-    /// Reads [DataStruct] types into DataStructData and adds their members to data definitions.
-    /// </summary>
-    internal class DataStructureManager
-    {
-        /// <summary>
-        /// The bytes of the values a write sends.
-        /// </summary>
-        internal byte[] GetBytes(object data)
-        {
-            return new byte[0];
-        }
-    }
+    
 }

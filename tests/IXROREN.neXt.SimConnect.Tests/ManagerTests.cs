@@ -91,7 +91,8 @@ namespace IXROREN.neXt.SimConnect.Tests
                 Assert.InRange(EnvironmentEx.UpTime.TotalSeconds, uptime - 5, uptime + 5);
             }
             Assert.True(EnvironmentEx.TickCount64 > 0);
-            Assert.InRange((EnvironmentEx.TickCount64 - EnvironmentEx.TickCount) % 0x100000000UL, 0UL, 100UL);
+            ulong low = EnvironmentEx.TickCount;
+            Assert.InRange((EnvironmentEx.TickCount64 - low) % 0x100000000UL, 0UL, 100UL);
             Assert.Equal(Environment.OSVersion.VersionString, EnvironmentEx.WindowsVersion);
             Assert.Equal(Environment.OSVersion.Platform == PlatformID.Win32NT && Environment.OSVersion.Version.Major >= 10, EnvironmentEx.IsWindows10);
         }

@@ -3,7 +3,7 @@ namespace IXROREN.neXt.SimConnect.Interfaces
     /// <summary>
     /// Two parameterless hooks. Nothing here requires that they are called in pairs.
     /// </summary>
-    internal interface ISimConnectSingleUpdate {
+    public interface ISimConnectSingleUpdate {
         void BeginUpdate();
         void EndUpdate();
         }

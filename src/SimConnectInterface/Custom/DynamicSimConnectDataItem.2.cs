@@ -87,14 +87,14 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         internal object SendValue => Correct(value is bool b ? (b ? 1 : 0) : value, false);
 
         /// <summary>
-        /// Takes a value the simulator sent. A number that moved by no more than Epsilon leaves
-        /// the item as it was, unless an update was forced; otherwise ValueChanged is raised (at
-        /// EndUpdate while an update is open).
+        /// Takes a value the simulator sent. A number that moved by no more than Epsilon from the
+        /// value last reported leaves the item as it was, unless an update was forced; otherwise
+        /// ValueChanged is raised (at EndUpdate while an update is open).
         /// </summary>
         internal void Receive(object raw)
         {
             object received = value is bool ? Convert.ToDouble(raw) != 0 : Correct(raw, true);
-            object old = value;
+            object old = Value;
             bool changed = !Equals(old, received);
             if (changed && old != null && !(old is string) && !(old is bool) && !(received is string))
             {
@@ -108,7 +108,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             HasChanged = changed;
             if (!updating)
             {
-                OnValueChanged(Value, received);
+                OnValueChanged(old, received);
             }
         }
 
