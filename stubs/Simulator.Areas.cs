@@ -18,12 +18,14 @@ namespace SimulatorStandIn
             LoadData();
             RegisterEventHandlers();
             RegisterDataHandlers();
+            RegisterSystemHandlers();
         }
 
         partial void Forget(Client client)
         {
             ForgetEvents(client);
             ForgetData(client);
+            ForgetSystem(client);
         }
 
         partial void StartTimers()
@@ -34,6 +36,10 @@ namespace SimulatorStandIn
         partial void StopTimers()
         {
             clock?.Dispose();
+            lock (state)
+            {
+                Stopping();
+            }
         }
 
         /// <summary>
@@ -49,6 +55,7 @@ namespace SimulatorStandIn
                     return;
                 }
                 frame++;
+                EventPeriod(frame);
                 DataPeriod(PeriodVisualFrame);
                 DataPeriod(PeriodSimFrame);
                 if (frame % (1000 / FrameMilliseconds) == 0)

@@ -463,6 +463,11 @@ namespace SimulatorStandIn
             lock (writeLock)
             {
                 Connected = false;
+                // A network stream first lets what was written go out.
+                if (stream is System.Net.Sockets.NetworkStream network)
+                {
+                    network.Close(100);
+                }
                 stream.Dispose();
             }
         }

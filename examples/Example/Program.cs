@@ -1,5 +1,6 @@
 // Connects to a running simulator (or the stand-in), reads PLANE ALTITUDE through a dynamic data
-// object, writes a new altitude and prints the updates it receives.
+// object, writes a new altitude and prints the updates it receives, then sends an event and prints
+// what comes back.
 //   mono Example.exe [host] [port]
 using System;
 using System.Threading;
@@ -37,6 +38,14 @@ internal static class Program
         aircraft.SetValue("PLANE ALTITUDE", altitude + 1000);
         aircraft.SendUpdate();
         changed.WaitOne(5000);
+
+        // The simulator tells subscribers of its Pause event when a client pauses it.
+        var paused = new ManualResetEvent(false);
+        sc.OnRecvEvent += (s, d) => { Console.WriteLine($"event {d.uEventID}: pause {(d.dwData == 1 ? "on" : "off")}"); paused.Set(); };
+        sc.SubscribeToSystemEvent("Pause");
+        Console.WriteLine("sending PAUSE_TOGGLE");
+        sc.TransmitClientEventToUser("PAUSE_TOGGLE");
+        paused.WaitOne(5000);
 
         sc.Close();
         Console.WriteLine("closed");

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using IXROREN.neXt.SimConnect.Serializers;
 
 namespace IXROREN.neXt.SimConnectInterface
 {
@@ -37,7 +38,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int MapInputEventToClientEvent(uint eGroupID, string szInputDefinition, uint eDownEventID, uint DownValue,
-												uint eUpEventID, uint UpValue, bool bMaskable) { return 0; }
+												uint eUpEventID, uint UpValue, bool bMaskable) { return MapInputEventToClientEvent(simConnectHandle, eGroupID, szInputDefinition, eDownEventID, DownValue, eUpEventID, UpValue, bMaskable); }
 
 		/// <summary>
 		/// Use this function to specify the priority of an input group.
@@ -47,7 +48,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </param>
 		/// <returns>Returns S_OK when the function succeeded otherwise returns E_FAIL</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SetInputGroupPriority(uint eGroupID, uint uPriority) { return 0; }
+		public int SetInputGroupPriority(uint eGroupID, uint uPriority) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SetInputGroupPriority).WriteUInt(eGroupID).WriteUInt(uPriority)); }
 
 		/// <summary>
 		/// Use this function to remove an input specification event from an existing group
@@ -60,7 +61,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// found in the group).
 		/// </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RemoveInputEvent(uint eGroupID, string szInputDefinition) { return 0; }
+		public int RemoveInputEvent(uint eGroupID, string szInputDefinition) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.RemoveInputEvent).WriteUInt(eGroupID).WriteString(szInputDefinition, 256)); }
 
 		/// <summary>
 		/// Use this function to clear the contents of an input group, leaving it empty,
@@ -71,7 +72,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// E_FAIL.
 		/// </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int ClearInputGroup(uint eGroupID) { return 0; }
+		public int ClearInputGroup(uint eGroupID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.ClearInputGroup).WriteUInt(eGroupID)); }
 
 		/// <summary>
 		/// Set the state of an input event group.
@@ -82,7 +83,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// E_FAIL.
 		/// </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SetInputGroupState(uint eGroupID, uint dwState) { return 0; }
+		public int SetInputGroupState(uint eGroupID, uint dwState) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SetInputGroupState).WriteUInt(eGroupID).WriteUInt(dwState)); }
 
 		/// <summary>
 		/// Request and reserve a set of keys for events (key events used are undefined)
@@ -91,7 +92,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// the Windows Virtual Key code).</param>
 		/// <returns>Returns S_OK when the function succeeded, otherwise returns an error: E_FAIL</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestReservedKey(uint eEventID) { return 0; }
+		public int RequestReservedKey(uint eEventID) { return RequestReservedKey(eEventID, "", "", ""); }
 		/// <summary>
 		/// Request and reserve a set of keys for events, supplying a key choice.
 		/// </summary>
@@ -103,7 +104,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestReservedKey(uint eEventID, string szKeyChoice1) { return 0; }
+		public int RequestReservedKey(uint eEventID, string szKeyChoice1) { return RequestReservedKey(eEventID, szKeyChoice1, "", ""); }
 		/// <summary>
 		/// Request and reserve a set of keys for events, supplying a key choice.
 		/// </summary>
@@ -118,7 +119,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestReservedKey(uint eEventID, string szKeyChoice1, string szKeyChoice2) { return 0; }
+		public int RequestReservedKey(uint eEventID, string szKeyChoice1, string szKeyChoice2) { return RequestReservedKey(eEventID, szKeyChoice1, szKeyChoice2, ""); }
 		/// <summary>
 		/// Request and reserve a set of keys for events, supplying a key choice.
 		/// </summary>
@@ -136,7 +137,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestReservedKey(uint eEventID, string szKeyChoice1, string szKeyChoice2, string szKeyChoice3) { return 0; }
+		public int RequestReservedKey(uint eEventID, string szKeyChoice1, string szKeyChoice2, string szKeyChoice3) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.RequestReservedKey).WriteUInt(eEventID).WriteString(szKeyChoice1, 30).WriteString(szKeyChoice2, 30).WriteString(szKeyChoice3, 30)); }
 
 		/// <summary>
 		/// Request notification when a specific system event occurs.
@@ -148,7 +149,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SubscribeToSystemEvent(uint eEventID, string SystemEventName) { return 0; }
+		public int SubscribeToSystemEvent(uint eEventID, string SystemEventName) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SubscribeToSystemEvent).WriteUInt(eEventID).WriteString(SystemEventName, 256)); }
 
 		/// <summary>
 		/// Request that notification of a specific system event is stopped.
@@ -158,7 +159,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int UnsubscribeFromSystemEvent(uint eEventID) { return 0; }
+		public int UnsubscribeFromSystemEvent(uint eEventID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.UnsubscribeFromSystemEvent).WriteUInt(eEventID)); }
 
 		/// <summary>
 		/// Request a weather observation interpolated for the specified position.
@@ -656,7 +657,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		/// <remarks>Parameter <paramref name="dwData"/> is reserved for future use. Set this to zero.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int MenuAddItem(string szMenuItem, uint eMenuEventID, uint dwData) { return 0; }
+		public int MenuAddItem(string szMenuItem, uint eMenuEventID, uint dwData) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.MenuAddItem).WriteString(szMenuItem, 256).WriteUInt(eMenuEventID).WriteUInt(dwData)); }
 
 		/// <summary>
 		/// Remove an entry from the main menu.
@@ -664,7 +665,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eMenuEventID">the unique menu event ID.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int MenuDeleteItem(uint eMenuEventID) { return 0; }
+		public int MenuDeleteItem(uint eMenuEventID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.MenuDeleteItem).WriteUInt(eMenuEventID)); }
 
 		/// <summary>
 		/// Add a new entry to the main menu as a child of the the specified menu.
@@ -677,7 +678,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <remarks>Parameter <paramref name="dwData"/> is reserved for future use. Set this to zero.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int MenuAddSubItem(uint eMenuEventID, string szMenuItem, uint eSubMenuEventID,
-									uint dwData) { return 0; }
+									uint dwData) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.MenuAddSubItem).WriteUInt(eMenuEventID).WriteString(szMenuItem, 256).WriteUInt(eSubMenuEventID).WriteUInt(dwData)); }
 
 		/// <summary>
 		/// Remove an entry from the main menu which is a child to the specified menuEventID.
@@ -686,7 +687,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eSubMenuEventID">the client defined ID of the child menu entry.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int MenuDeleteSubItem(uint eMenuEventID, uint eSubMenuEventID) { return 0; }
+		public int MenuDeleteSubItem(uint eMenuEventID, uint eSubMenuEventID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.MenuDeleteSubItem).WriteUInt(eMenuEventID).WriteUInt(eSubMenuEventID)); }
 
 		/// <summary>
 		/// Get information about the simulator state.
@@ -695,7 +696,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szState">the name of the state. The valid names are 'Sim','FlightLoaded','FlightPlan','Paused','SimRunning'.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestSystemState(uint eRequestID, string szState) { return 0; }
+		public int RequestSystemState(uint eRequestID, string szState) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.RequestSystemState).WriteUInt(eRequestID).WriteString(szState, 256)); }
 
 		/// <summary>
 		/// Set the current sim state as per the specified state name.
@@ -712,7 +713,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// is the path of the respective to be loaded file; set state 'FlightPlan': szString the the path of the flight plan
 		/// to be loaded.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SetSystemState(string szState, uint dwInteger, float fFloat, string szString) { return 0; }
+		public int SetSystemState(string szState, uint dwInteger, float fFloat, string szString) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SetSystemState).WriteString(szState, 256).WriteUInt(dwInteger).WriteFloat(fFloat).WriteString(szString, 256)); }
 
 		/// <summary>
 		/// Associate a client data ID with a string name.
@@ -934,7 +935,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szFileName">the full path of the file.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int FlightLoad(string szFileName) { return 0; }
+		public int FlightLoad(string szFileName) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.FlightLoad).WriteString(szFileName, 260)); }
 
 		/// <summary>
 		/// Call this to save the current flight to disk.
@@ -946,7 +947,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="Flags">One of the Simulation FlightSaveFlags values.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int FlightSave(string szFileName, string szTitle, string szDescription, uint Flags) { return 0; }
+		public int FlightSave(string szFileName, string szTitle, string szDescription, uint Flags) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.FlightSave).WriteString(szFileName, 260).WriteString(szTitle, 256).WriteString(szDescription, 256).WriteUInt(Flags)); }
 
 		/// <summary>
 		/// Call this to load the specified flight plan file.
@@ -954,7 +955,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szFileName">a string containing the full path (apart from the file extension) of the flight plan file.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int FlightPlanLoad(string szFileName) { return 0; }
+		public int FlightPlanLoad(string szFileName) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.FlightPlanLoad).WriteString(szFileName, 260)); }
 
 		/// <summary>
 		/// Request information about facilities of the requested type within the user's current viewable range.
@@ -1052,7 +1053,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </summary>
 		/// <param name="eventname">the name of the client event to link to the simulator event.</param>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public uint RegisterClientEvent(string eventname) { return 0; }
+		public uint RegisterClientEvent(string eventname) { return RegisterEvent(eventname, false); }
 
 		/// <summary>
 		/// Request notification when a specific system event occurs.
@@ -1064,7 +1065,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// for more details.
 		/// </remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public uint SubscribeToSystemEvent(string sEventID) { return 0u; }
+		public uint SubscribeToSystemEvent(string sEventID) { return RegisterEvent(sEventID, true); }
 
 		/// <summary>
 		/// Request notification when a specific system event occurs.
@@ -1072,7 +1073,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eventID">value of element of <see cref="SIMCONNECT_SIMULATION_EVENT"/> enum type to monitor.</param>
 		/// <returns>Method return S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SubscribeToSystemEvent(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMULATION_EVENT eventID) { return 0; }
+		public int SubscribeToSystemEvent(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMULATION_EVENT eventID) { return SubscribeToSystemEvent((uint)eventID, SystemEventName(eventID)); }
 
 		/// <summary>
 		/// Request that notification of a specific system event is stopped.
@@ -1080,7 +1081,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="sEventID">name of a previous subscribed system event.</param>
 		/// <returns>Method return S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public uint UnsubscribeFromSystemEvent(string sEventID) { return 0u; }
+		public uint UnsubscribeFromSystemEvent(string sEventID) { return clientEvents.TryRemove(sEventID, out ClientEventRegistration registration) && UnsubscribeFromSystemEvent(registration.EventID) == 0 ? registration.EventID : 0u; }
 
 		/// <summary>
 		/// Request that notification of a specific system event is stopped.
@@ -1088,7 +1089,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eEventID">value of previous subscribed system event.</param>
 		/// <returns>Method return S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int UnsubscribeFromSystemEvent(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMULATION_EVENT eEventID) { return 0; }
+		public int UnsubscribeFromSystemEvent(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_SIMULATION_EVENT eEventID) { return UnsubscribeFromSystemEvent((uint)eEventID); }
 
 		/// <summary>
 		/// Get information about the simulator state.
@@ -1101,7 +1102,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <remarks>'SimRunning':1=running,0=not running.</remarks>
 		/// <remarks>'DisplayMode':1=task,0=sim.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public void RequestSystemState(string stateName) { }
+		public void RequestSystemState(string stateName) { RequestSystemState(IXROREN.neXt.SimConnect.SimConnectManager.GetRequestID(), stateName); }
 
 
 
@@ -1112,7 +1113,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="parameter">an additional parameter to be sent with the event.</param>
 		/// <remarks>This method overwrites the <see cref="SIMCONNECT_GROUP_PRIORITY_HIGHEST_MASKABLE"/> and is useful for sending key events.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int TransmitClientEventToUser(string eventName, uint parameter = 0) { return 0; }
+		public int TransmitClientEventToUser(string eventName, uint parameter = 0) { return TransmitClientEventToUser(RegisterClientEvent(eventName), parameter, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_GROUP_PRIORITY.HIGHEST_MASKABLE); }
 
 		/// <summary>
 		/// Transmits a client event to a simulation object or systen.
@@ -1122,7 +1123,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eventName">the name of the event to be transmitted.</param>
 		/// <param name="parameter">an additional paramemter to be sent with the event.</param>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int TransmitClientEvent(uint objectID, string eventName, uint parameter) { return 0; }
+		public int TransmitClientEvent(uint objectID, string eventName, uint parameter) { return TransmitClientEvent(objectID, RegisterClientEvent(eventName), parameter, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_GROUP_PRIORITY.HIGHEST_MASKABLE); }
 
 		/// <summary>
 		/// Request information if any object of a given type is present in a sphere area.

@@ -253,6 +253,38 @@ namespace IXROREN.neXt.SimConnectInterface
 
         #endregion
 
+        #region client and system events
+
+        /// <summary>
+        /// Maps a client event name (or subscribes to a system event) once, under a new event id
+        /// kept in clientEvents, and returns that id; 0 when it could not be sent.
+        /// </summary>
+        private uint RegisterEvent(string name, bool simulationEvent)
+        {
+            ClientEventRegistration registration = clientEvents.GetOrAdd(name, n => new ClientEventRegistration(n, SimConnectManager.GetRequestID()) { IsSimulationEvent = simulationEvent });
+            lock (registration)
+            {
+                if (!registration.IsRegistered)
+                {
+                    int result = simulationEvent
+                        ? SubscribeToSystemEvent(registration.EventID, name)
+                        : MapClientEventToSimEvent(simConnectHandle, registration.EventID, name);
+                    registration.IsRegistered = result == (int)HResult.OK;
+                }
+                return registration.IsRegistered ? registration.EventID : 0;
+            }
+        }
+
+        /// <summary>
+        /// The simulator's name of a system event: the enum name without its leading underscore.
+        /// </summary>
+        private static string SystemEventName(SIMCONNECT_SIMULATION_EVENT eventID)
+        {
+            return eventID.ToString().TrimStart('_');
+        }
+
+        #endregion
+
         #region packet writer
 
         /// <summary>

@@ -224,6 +224,8 @@ namespace IXROREN.neXt.SimConnectInterface
             e.uGroupID = r.ReadUInt32();
             e.uEventID = r.ReadUInt32();
             e.dwData = r.ReadUInt32();
+            // System events subscribed by SIMCONNECT_SIMULATION_EVENT come back under its value.
+            e.EventID = (SIMCONNECT_SIMULATION_EVENT)e.uEventID;
             return e;
         }
 

@@ -45,6 +45,21 @@ namespace IXROREN.neXt.SimConnect.Tests
         }
 
         /// <summary>
+        /// Returns once the stand-in has handled every packet the connection sent so far: it
+        /// answers a system state request only after them.
+        /// </summary>
+        public static void Sync(ISimConnect sc)
+        {
+            uint requestID = SimConnectManager.GetRequestID();
+            var answered = new ManualResetEventSlim();
+            RecvSystemStateEventHandler handler = (s, d) => { if (d.dwRequestID == requestID) answered.Set(); };
+            sc.OnRecvSystemState += handler;
+            sc.RequestSystemState(requestID, "Sim");
+            Assert.True(answered.Wait(5000), "no answer");
+            sc.OnRecvSystemState -= handler;
+        }
+
+        /// <summary>
         /// Waits until the condition holds, at most five seconds.
         /// </summary>
         public static bool WaitFor(Func<bool> condition)
