@@ -13,10 +13,13 @@ namespace IXROREN.neXt.SimConnect.Tests
     internal sealed class StandIn : IDisposable
     {
         private readonly StringWriter output = new StringWriter();
+        private readonly TextWriter writer;
 
         public StandIn(string pipeName = null)
         {
-            Simulator = new Simulator(0, pipeName, TextWriter.Synchronized(output));
+            // The stand-in prints while holding its writer, so reading under it sees whole lines.
+            writer = TextWriter.Synchronized(output);
+            Simulator = new Simulator(0, pipeName, writer);
             Simulator.Start();
         }
 
@@ -24,7 +27,10 @@ namespace IXROREN.neXt.SimConnect.Tests
 
         public int Port => Simulator.Port;
 
-        public string Output => output.ToString();
+        public string Output
+        {
+            get { lock (writer) return output.ToString(); }
+        }
 
         /// <summary>
         /// A connection opened on 127.0.0.1, once its OPEN has arrived.
