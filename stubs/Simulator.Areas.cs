@@ -19,6 +19,7 @@ namespace SimulatorStandIn
             RegisterEventHandlers();
             RegisterDataHandlers();
             RegisterSystemHandlers();
+            RegisterWorldHandlers();
         }
 
         partial void Forget(Client client)
@@ -26,6 +27,7 @@ namespace SimulatorStandIn
             ForgetEvents(client);
             ForgetData(client);
             ForgetSystem(client);
+            ForgetWorld(client);
         }
 
         partial void StartTimers()
@@ -58,9 +60,12 @@ namespace SimulatorStandIn
                 EventPeriod(frame);
                 DataPeriod(PeriodVisualFrame);
                 DataPeriod(PeriodSimFrame);
+                ClientDataPeriod(PeriodVisualFrame);
                 if (frame % (1000 / FrameMilliseconds) == 0)
                 {
                     DataPeriod(PeriodSecond);
+                    ClientDataPeriod(PeriodSecond);
+                    FacilityPeriod();
                 }
             }
         }

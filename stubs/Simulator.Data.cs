@@ -37,6 +37,10 @@ namespace SimulatorStandIn
         public int Periods;
         public int Sent;
         public object[] Last;
+        /// <summary>
+        /// The client data area a client data request reads.
+        /// </summary>
+        public string Area;
     }
 
     public sealed partial class Simulator

@@ -145,7 +145,18 @@ namespace IXROREN.neXt.SimConnectInterface
                 return 0;
             }
             dataStruct.eDefineID = dataStruct.dsa.DefinitionID != 0 ? dataStruct.dsa.DefinitionID : SimConnectManager.GetRequestID();
-            for (int i = 0; i < dataStruct.members.Count; i++)
+            if (dataStruct.dsa is ClientDataStructAttribute clientData)
+            {
+                // A client data area: its name is mapped to an id, and its definition is the whole
+                // structure as one block.
+                dataStruct.eClientDataID = clientData.ClientDataID != 0 ? clientData.ClientDataID : SimConnectManager.GetRequestID();
+                if (simConnect.MapClientDataNameToID(clientData.ClientDataName, dataStruct.eClientDataID) < 0
+                    || simConnect.AddToClientDataDefinition(dataStruct.eDefineID, (uint)SizeOf(dataStruct), clientData.IsReadOnly ? SIMCONNECT_CREATE_CLIENT_DATA_FLAG.READ_ONLY : SIMCONNECT_CREATE_CLIENT_DATA_FLAG.DEFAULT) < 0)
+                {
+                    return 0;
+                }
+            }
+            for (int i = 0; i < dataStruct.members.Count && dataStruct.eClientDataID == 0; i++)
             {
                 if (simConnect.AddDataItemToDefinition(dataStruct.members[i], dataStruct.eDefineID, i) < 0)
                 {
@@ -156,6 +167,20 @@ namespace IXROREN.neXt.SimConnectInterface
             byType[type] = dataStruct;
             simConnect.IndexDataStruct(dataStruct, dataStruct.eDefineID);
             return dataStruct.eDefineID;
+        }
+
+        /// <summary>
+        /// The registered structure of a [ClientDataStruct] type, registered when it is not yet;
+        /// null for any other type.
+        /// </summary>
+        internal DataStructData ClientData(Type type)
+        {
+            if (!byType.TryGetValue(type, out DataStructData dataStruct))
+            {
+                simConnect.RegisterDataDefinition(type);
+                byType.TryGetValue(type, out dataStruct);
+            }
+            return dataStruct != null && dataStruct.dsa is ClientDataStructAttribute ? dataStruct : null;
         }
 
         internal void Unregister(DataStructData dataStruct)
@@ -218,7 +243,9 @@ namespace IXROREN.neXt.SimConnectInterface
             }
             else if (data != null && !(data is DataStructData))
             {
-                WriteMembers(writer, GetDataStruct(data).members, data);
+                // A [DataStruct] that is not registered (a SIMCONNECT_DATA_* argument) is read here.
+                DataStructData dataStruct = byType.TryGetValue(data.GetType(), out DataStructData known) ? known : ReadDataStruct(data.GetType());
+                WriteMembers(writer, (dataStruct ?? GetDataStruct(data)).members, data);
             }
             return stream.ToArray();
         }

@@ -170,7 +170,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="alt">the altitude where to observe the weather.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherRequestInterpolatedObservation(uint eRequestID, float lat, float lon, float alt) { return 0; }
+		public int WeatherRequestInterpolatedObservation(uint eRequestID, float lat, float lon, float alt) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherRequestInterpolatedObservation).WriteUInt(eRequestID).WriteFloat(lat).WriteFloat(lon).WriteFloat(alt)); }
 
 		/// <summary>
 		/// Request the weather above a specified weather station.
@@ -179,7 +179,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szICAO">the nearby ICAO weather station.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherRequestObservationAtStation(uint eRequestID, string szICAO) { return 0; }
+		public int WeatherRequestObservationAtStation(uint eRequestID, string szICAO) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherRequestObservationAtStation).WriteUInt(eRequestID).WriteString(szICAO, 5)); }
 
 		/// <summary>
 		/// Request the weather from the nearest weather station
@@ -189,7 +189,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="lon">the longitude where to observe the weather.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherRequestObservationAtNearestStation(uint eRequestID, float lat, float lon) { return 0; }
+		public int WeatherRequestObservationAtNearestStation(uint eRequestID, float lat, float lon) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherRequestObservationAtNearestStation).WriteUInt(eRequestID).WriteFloat(lat).WriteFloat(lon)); }
 
 		/// <summary>
 		/// Create a weather station providing weather reports for a specific location.
@@ -202,7 +202,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="alt">the station altitude.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherCreateStation(uint eRequestID, string szICAO, string szName, float lat, float lon, float alt) { return 0; }
+		public int WeatherCreateStation(uint eRequestID, string szICAO, string szName, float lat, float lon, float alt) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherCreateStation).WriteUInt(eRequestID).WriteString(szICAO, 5).WriteString(szName, 256).WriteFloat(lat).WriteFloat(lon).WriteFloat(alt)); }
 
 		/// <summary>
 		/// Permanently remove a previously created weather station.
@@ -211,7 +211,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szICAO">the station ICAO.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherRemoveStation(uint eRequestID, string szICAO) { return 0; }
+		public int WeatherRemoveStation(uint eRequestID, string szICAO) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherRemoveStation).WriteUInt(eRequestID).WriteString(szICAO, 5)); }
 
 		/// <summary>
 		/// Set the current weather observations
@@ -220,7 +220,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szMETAR">a string containing the entire METAR</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherSetObservation(uint Seconds, string szMETAR) { return 0; }
+		public int WeatherSetObservation(uint Seconds, string szMETAR) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherSetObservation).WriteUInt(Seconds).WriteStringZ(szMETAR)); }
 
 		/// <summary>
 		/// Set SimConnect into server weather mode.
@@ -229,7 +229,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="dwSeconds">the integrating time for the METAR.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherSetModeServer(uint dwPort, uint dwSeconds) { return 0; }
+		public int WeatherSetModeServer(uint dwPort, uint dwSeconds) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherSetModeServer).WriteUInt(dwPort).WriteUInt(dwSeconds)); }
 
 		/// <summary>
 		/// Set SimConnect into weather theme mode.
@@ -237,7 +237,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="szThemeName">The name of the theme.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherSetModeTheme(string szThemeName) { return 0; }
+		public int WeatherSetModeTheme(string szThemeName) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherSetModeTheme).WriteString(szThemeName, 256)); }
 
 		/// <summary>
 		/// Set SimConnect into global weather mode.
@@ -245,14 +245,14 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// </summary>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherSetModeGlobal() { return 0; }
+		public int WeatherSetModeGlobal() { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherSetModeGlobal)); }
 
 		/// <summary>
 		/// Set SimConnect into custom model.
 		/// </summary>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherSetModeCustom() { return 0; }
+		public int WeatherSetModeCustom() { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherSetModeCustom)); }
 
 		/// <summary>
 		/// Set the frequency of updates to dynamic weather conditions from the simulation.
@@ -262,7 +262,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// This function will generate the following exception: SIMCONNECT_EXCEPTION_UNRECOGNIZED_ID.
 		/// </returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherSetDynamicUpdateRate(uint dwRate) { return 0; }
+		public int WeatherSetDynamicUpdateRate(uint dwRate) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherSetDynamicUpdateRate).WriteUInt(dwRate)); }
 
 		/// <summary>
 		/// Request cloud state information within a rectangular region of the 3D sky.
@@ -277,7 +277,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherRequestCloudState(uint eRequestID, float minLat, float minLon, float minAlt,
-			float maxLat, float maxLon, float maxAlt) { return 0; }
+			float maxLat, float maxLon, float maxAlt) { return WeatherRequestCloudState(eRequestID, minLat, minLon, minAlt, maxLat, maxLon, maxAlt, 0); }
 
 		/// <summary>
 		/// Request cloud state information within a rectangular region of the 3D sky.
@@ -293,7 +293,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherRequestCloudState(uint eRequestID, float minLat, float minLon, float minAlt,
-			float maxLat, float maxLon, float maxAlt, uint dwFlags) { return 0; }
+			float maxLat, float maxLon, float maxAlt, uint dwFlags) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherRequestCloudState).WriteUInt(eRequestID).WriteFloat(minLat).WriteFloat(minLon).WriteFloat(minAlt).WriteFloat(maxLat).WriteFloat(maxLon).WriteFloat(maxAlt).WriteUInt(dwFlags)); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -314,7 +314,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// simulation, so in those cases even if one is created it will have no effect.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
-			float radius, float height) { return 0; }
+			float radius, float height) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, 3.0f, 0.05f, 3.0f, 0.2f, 0.4f, 0.1f, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -336,7 +336,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// simulation, so in those cases even if one is created it will have no effect.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
-			float radius, float height, float coreRate) { return 0; }
+			float radius, float height, float coreRate) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, 0.05f, 3.0f, 0.2f, 0.4f, 0.1f, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -359,7 +359,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// simulation, so in those cases even if one is created it will have no effect.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
-			float radius, float height, float coreRate, float coreTurbulence) { return 0; }
+			float radius, float height, float coreRate, float coreTurbulence) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, coreTurbulence, 3.0f, 0.2f, 0.4f, 0.1f, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -383,7 +383,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// simulation, so in those cases even if one is created it will have no effect.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
-			float radius, float height, float coreRate, float coreTurbulence, float sinkRate) { return 0; }
+			float radius, float height, float coreRate, float coreTurbulence, float sinkRate) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, coreTurbulence, sinkRate, 0.2f, 0.4f, 0.1f, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -409,7 +409,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
 			float radius, float height, float coreRate, float coreTurbulence,
-			float sinkRate, float sinkTurbulence) { return 0; }
+			float sinkRate, float sinkTurbulence) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, coreTurbulence, sinkRate, sinkTurbulence, 0.4f, 0.1f, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -436,7 +436,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
 			float radius, float height, float coreRate, float coreTurbulence,
-			float sinkRate, float sinkTurbulence, float coreSize) { return 0; }
+			float sinkRate, float sinkTurbulence, float coreSize) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, coreTurbulence, sinkRate, sinkTurbulence, coreSize, 0.1f, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -464,7 +464,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
 			float radius, float height, float coreRate, float coreTurbulence,
-			float sinkRate, float sinkTurbulence, float coreSize, float coreTransitionSize) { return 0; }
+			float sinkRate, float sinkTurbulence, float coreSize, float coreTransitionSize) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, coreTurbulence, sinkRate, sinkTurbulence, coreSize, coreTransitionSize, 0.4f, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -493,7 +493,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
 			float radius, float height, float coreRate, float coreTurbulence, float sinkRate,
-			float sinkTurbulence, float coreSize, float coreTransitionSize, float sinkLayerSize) { return 0; }
+			float sinkTurbulence, float coreSize, float coreTransitionSize, float sinkLayerSize) { return WeatherCreateThermal(eRequestID, lat, lon, alt, radius, height, coreRate, coreTurbulence, sinkRate, sinkTurbulence, coreSize, coreTransitionSize, sinkLayerSize, 0.1f); }
 
 		/// <summary>
 		/// Create a thermal in the sky at the location specified, with the sink rate specified,
@@ -523,7 +523,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int WeatherCreateThermal(uint eRequestID, float lat, float lon, float alt,
 			float radius, float height, float coreRate, float coreTurbulence, float sinkRate, float sinkTurbulence,
-			float coreSize, float coreTransitionSize, float sinkLayerSize, float sinkTransitionSize) { return 0; }
+			float coreSize, float coreTransitionSize, float sinkLayerSize, float sinkTransitionSize) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherCreateThermal).WriteUInt(eRequestID).WriteFloat(lat).WriteFloat(lon).WriteFloat(alt).WriteFloat(radius).WriteFloat(height).WriteFloat(coreRate).WriteFloat(coreTurbulence).WriteFloat(sinkRate).WriteFloat(sinkTurbulence).WriteFloat(coreSize).WriteFloat(coreTransitionSize).WriteFloat(sinkLayerSize).WriteFloat(sinkTransitionSize)); }
 
 		/// <summary>
 		/// Delete a thermal.
@@ -531,7 +531,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eObjectID">the object ID.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int WeatherRemoveThermal(uint eObjectID) { return 0; }
+		public int WeatherRemoveThermal(uint eObjectID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.WeatherRemoveThermal).WriteUInt(eObjectID)); }
 
 		/// <summary>
 		/// Create a parked ATC aircraft for AI manipulation. If an aircraft is already parked at the airport,
@@ -545,7 +545,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int AICreateParkedATCAircraft(string szContainerTitle, string szTailNumber,
-				string szAirportID, uint eRequestID) { return 0; }
+				string szAirportID, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AICreateParkedATCAircraft).WriteString(szContainerTitle, 256).WriteString(szTailNumber, 12).WriteString(szAirportID, 5).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Create an enroute ATC aircraft for AI manipulation.
@@ -563,7 +563,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int AICreateEnrouteATCAircraft(string szContainerTitle, string szTailNumber, int iFlightNumber,
 												string szFlightPlanPath, double dFlightPlanPosition, bool bTouchAndGo,
-												uint eRequestID) { return 0; }
+												uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AICreateEnrouteATCAircraft).WriteString(szContainerTitle, 256).WriteString(szTailNumber, 12).WriteInt(iFlightNumber).WriteString(szFlightPlanPath, 260).WriteDouble(dFlightPlanPosition).WriteUInt(bTouchAndGo ? 1u : 0u).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Create a non ATC aircraft for AI manipulation.
@@ -575,7 +575,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the object ID of the agent making the request.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int AICreateNonATCAircraft(string szContainerTitle, string szTailNumber, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_DATA_INITPOSITION InitPos, uint eRequestID) { return 0; }
+		public int AICreateNonATCAircraft(string szContainerTitle, string szTailNumber, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_DATA_INITPOSITION InitPos, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AICreateNonATCAircraft).WriteString(szContainerTitle, 256).WriteString(szTailNumber, 12).WriteBytes(dsm.GetBytes(InitPos)).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Create a simulated object for AI manipulation.
@@ -585,7 +585,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the object ID of the agent making the request.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int AICreateSimulatedObject(string szContainerTitle, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_DATA_INITPOSITION InitPos, uint eRequestID) { return 0; }
+		public int AICreateSimulatedObject(string szContainerTitle, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_DATA_INITPOSITION InitPos, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AICreateSimulatedObject).WriteString(szContainerTitle, 256).WriteBytes(dsm.GetBytes(InitPos)).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Release control of a created object
@@ -598,7 +598,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// will remain after released, but it's AI will immediately try and return to what you were doing
 		/// before you took control of it.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int AIReleaseControl(uint dwObjectID, uint eRequestID) { return 0; }
+		public int AIReleaseControl(uint dwObjectID, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AIReleaseControl).WriteUInt(dwObjectID).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Remove an obejct from the simulation
@@ -607,7 +607,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the object ID of the agent making the request</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int AIRemoveObject(uint dwObjectID, uint eRequestID) { return 0; }
+		public int AIRemoveObject(uint dwObjectID, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AIRemoveObject).WriteUInt(dwObjectID).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Trigger an aircraft to load or re-load a flight plan. It will automatically climb to the correct altitude.
@@ -617,7 +617,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the object ID of the agent making the request</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int AISetAircraftFlightPlan(uint dwObjectID, string szFlightPlanPath, uint eRequestID) { return 0; }
+		public int AISetAircraftFlightPlan(uint dwObjectID, string szFlightPlanPath, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AISetAircraftFlightPlan).WriteUInt(dwObjectID).WriteString(szFlightPlanPath, 260).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Trigger a previously intialized mission action to be executed on the user's plane.
@@ -625,7 +625,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="guidInstanceId">the Guid generated when the MISSION_ACTIONS entries are created in the SimObject definition.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int ExecuteMissionAction(Guid guidInstanceId) { return 0; }
+		public int ExecuteMissionAction(Guid guidInstanceId) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.ExecuteMissionAction).WriteGuid(guidInstanceId)); }
 
 		/// <summary>
 		/// Send a message to the default COM1 port that indicates a CUSTOM_ACTION mission action queued by the specified Guid has been completed.
@@ -633,7 +633,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="guidInstanceId">the Guid generated when the MISSION_ACTIONS entries are created in the SimObject definition.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int CompleteCustomMissionAction(Guid guidInstanceId) { return 0; }
+		public int CompleteCustomMissionAction(Guid guidInstanceId) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.CompleteCustomMissionAction).WriteGuid(guidInstanceId)); }
 
 		/// <summary>
 		/// Set the camera position and orientation in the world.
@@ -646,7 +646,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="fHeadingDeg">the heading offset from the current heading in degrees.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int CameraSetRelative6DOF(float fDeltaX, float fDeltaY, float fDeltaZ, float fPitchDeg, float fBankDeg, float fHeadingDeg) { return 0; }
+		public int CameraSetRelative6DOF(float fDeltaX, float fDeltaY, float fDeltaZ, float fPitchDeg, float fBankDeg, float fHeadingDeg) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.CameraSetRelative6DOF).WriteFloat(fDeltaX).WriteFloat(fDeltaY).WriteFloat(fDeltaZ).WriteFloat(fPitchDeg).WriteFloat(fBankDeg).WriteFloat(fHeadingDeg)); }
 
 		/// <summary>
 		/// Add a new entry to the main menu.
@@ -724,7 +724,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		/// <remarks>This method can fail if too many IDs have been mapped. Currently the maximum is set to 1000.</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int MapClientDataNameToID(string szClientDataName, uint eClientDataID) { return 0; }
+		public int MapClientDataNameToID(string szClientDataName, uint eClientDataID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.MapClientDataNameToID).WriteString(szClientDataName, 256).WriteUInt(eClientDataID)); }
 
 		/// <summary>
 		/// Allocate an block of memory for client data. The data will be associated with a client data ID and a
@@ -735,15 +735,15 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <remarks>Be sure to pass an object that correctly support the StructLayout attribute (and
 		/// that was correctly defined exactly as the SimConnect buffer)!</remarks>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int CreateClientData(Type dataType) { return 0; }
+		public int CreateClientData(Type dataType) { DataStructData dataStruct = dsm.ClientData(dataType); return dataStruct == null ? (int)HResult.Fail : Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.CreateClientData).WriteUInt(dataStruct.eClientDataID).WriteUInt((uint)dsm.SizeOf(dataStruct)).WriteUInt(((IXROREN.neXt.SimConnect.Interfaces.ClientDataStructAttribute)dataStruct.dsa).IsReadOnly ? 1u : 0u)); }
 
 		/// <summary>
 		/// Private, so only members of this class can add client data definitions; the flags value
 		/// is passed through unchanged, and the body always returns 0.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		private int AddToClientDataDefinition(uint dwDefineID, uint dwSizeOrType,
-												IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CREATE_CLIENT_DATA_FLAG flags) { return 0; }
+		internal int AddToClientDataDefinition(uint dwDefineID, uint dwSizeOrType,
+												IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CREATE_CLIENT_DATA_FLAG flags) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.AddToClientDataDefinition).WriteUInt(dwDefineID).WriteUInt(0).WriteUInt(dwSizeOrType).WriteFloat(0).WriteUInt(0)); }
 
 		/// <summary>
 		/// Request the client data.
@@ -752,18 +752,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="dataInstance">the buffer with client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, object dataInstance) { return 0; }
-
-		/// <summary>
-		/// Request the client data.
-		/// </summary>
-		/// <param name="eRequestID">the client defined request ID.</param>
-		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
-		/// the reporting period.</param>
-		/// <param name="dataInstance">the buffer with client data.</param>
-		/// <returns>Returns S_OK when the function succeeded.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, object dataInstance) { return 0; }
+		public int RequestClientData(uint eRequestID, object dataInstance) { return RequestClientData(eRequestID, dataInstance.GetType()); }
 
 		/// <summary>
 		/// Request the client data.
@@ -771,12 +760,10 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the client defined request ID.</param>
 		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
 		/// the reporting period.</param>
-		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
-		/// whether to send repeatdly or just once or changed.</param>
 		/// <param name="dataInstance">the buffer with client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, object dataInstance) { return 0; }
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, object dataInstance) { return RequestClientData(eRequestID, Period, dataInstance.GetType()); }
 
 		/// <summary>
 		/// Request the client data.
@@ -786,11 +773,10 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// the reporting period.</param>
 		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
 		/// whether to send repeatdly or just once or changed.</param>
-		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
 		/// <param name="dataInstance">the buffer with client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, object dataInstance) { return 0; }
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, object dataInstance) { return RequestClientData(eRequestID, Period, Flags, dataInstance.GetType()); }
 
 		/// <summary>
 		/// Request the client data.
@@ -801,11 +787,10 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
 		/// whether to send repeatdly or just once or changed.</param>
 		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
-		/// <param name="interval">the number of DATA_PERIOD between each DATA_REQUEST.</param>
 		/// <param name="dataInstance">the buffer with client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, object dataInstance) { return 0; }
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, object dataInstance) { return RequestClientData(eRequestID, Period, Flags, origin, dataInstance.GetType()); }
 
 		/// <summary>
 		/// Request the client data.
@@ -817,84 +802,13 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// whether to send repeatdly or just once or changed.</param>
 		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
 		/// <param name="interval">the number of DATA_PERIOD between each DATA_REQUEST.</param>
-		/// <param name="limit">the number of DATA_REQUEST messages to send (0 value means
-		/// send repeatedly forever).</param>
 		/// <param name="dataInstance">the buffer with client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, uint limit, object dataInstance) { return 0; }
-
-
-		/// <summary>
-		/// Request the client data.
-		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
-		/// </summary>
-		/// <param name="eRequestID">the client defined request ID.</param>
-		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
-		/// <returns>Returns S_OK when the function succeeded.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, System.Type dataType) { return 0; }
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, object dataInstance) { return RequestClientData(eRequestID, Period, Flags, origin, interval, dataInstance.GetType()); }
 
 		/// <summary>
 		/// Request the client data.
-		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
-		/// </summary>
-		/// <param name="eRequestID">the client defined request ID.</param>
-		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
-		/// the reporting period.</param>
-		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
-		/// <returns>Returns S_OK when the function succeeded.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, System.Type dataType) { return 0; }
-
-		/// <summary>
-		/// Request the client data.
-		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
-		/// </summary>
-		/// <param name="eRequestID">the client defined request ID.</param>
-		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
-		/// the reporting period.</param>
-		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
-		/// whether to send repeatdly or just once or changed.</param>
-		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
-		/// <returns>Returns S_OK when the function succeeded.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, System.Type dataType) { return 0; }
-
-		/// <summary>
-		/// Request the client data.
-		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
-		/// </summary>
-		/// <param name="eRequestID">the client defined request ID.</param>
-		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
-		/// the reporting period.</param>
-		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
-		/// whether to send repeatdly or just once or changed.</param>
-		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
-		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
-		/// <returns>Returns S_OK when the function succeeded.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, System.Type dataType) { return 0; }
-
-		/// <summary>
-		/// Request the client data.
-		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
-		/// </summary>
-		/// <param name="eRequestID">the client defined request ID.</param>
-		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
-		/// the reporting period.</param>
-		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
-		/// whether to send repeatdly or just once or changed.</param>
-		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
-		/// <param name="interval">the number of DATA_PERIOD between each DATA_REQUEST.</param>
-		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
-		/// <returns>Returns S_OK when the function succeeded.</returns>
-		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, System.Type dataType) { return 0; }
-
-		/// <summary>
-		/// Request the client data.
-		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
 		/// </summary>
 		/// <param name="eRequestID">the client defined request ID.</param>
 		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
@@ -905,10 +819,96 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="interval">the number of DATA_PERIOD between each DATA_REQUEST.</param>
 		/// <param name="limit">the number of DATA_REQUEST messages to send (0 value means
 		/// send repeatedly forever).</param>
+		/// <param name="dataInstance">the buffer with client data.</param>
+		/// <returns>Returns S_OK when the function succeeded.</returns>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, uint limit, object dataInstance) { return RequestClientData(eRequestID, Period, Flags, origin, interval, limit, dataInstance.GetType()); }
+
+
+		/// <summary>
+		/// Request the client data.
+		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
+		/// </summary>
+		/// <param name="eRequestID">the client defined request ID.</param>
 		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, uint limit, System.Type dataType) { return 0; }
+		public int RequestClientData(uint eRequestID, System.Type dataType) { return RequestClientData(eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD.ONCE, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0, dataType); }
+
+		/// <summary>
+		/// Request the client data.
+		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
+		/// </summary>
+		/// <param name="eRequestID">the client defined request ID.</param>
+		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
+		/// the reporting period.</param>
+		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
+		/// <returns>Returns S_OK when the function succeeded.</returns>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, System.Type dataType) { return RequestClientData(eRequestID, Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG.DEFAULT, 0, 0, 0, dataType); }
+
+		/// <summary>
+		/// Request the client data.
+		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
+		/// </summary>
+		/// <param name="eRequestID">the client defined request ID.</param>
+		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
+		/// the reporting period.</param>
+		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
+		/// whether to send repeatdly or just once or changed.</param>
+		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
+		/// <returns>Returns S_OK when the function succeeded.</returns>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, System.Type dataType) { return RequestClientData(eRequestID, Period, Flags, 0, 0, 0, dataType); }
+
+		/// <summary>
+		/// Request the client data.
+		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
+		/// </summary>
+		/// <param name="eRequestID">the client defined request ID.</param>
+		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
+		/// the reporting period.</param>
+		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
+		/// whether to send repeatdly or just once or changed.</param>
+		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
+		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
+		/// <returns>Returns S_OK when the function succeeded.</returns>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, System.Type dataType) { return RequestClientData(eRequestID, Period, Flags, origin, 0, 0, dataType); }
+
+		/// <summary>
+		/// Request the client data.
+		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
+		/// </summary>
+		/// <param name="eRequestID">the client defined request ID.</param>
+		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
+		/// the reporting period.</param>
+		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
+		/// whether to send repeatdly or just once or changed.</param>
+		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
+		/// <param name="interval">the number of DATA_PERIOD between each DATA_REQUEST.</param>
+		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
+		/// <returns>Returns S_OK when the function succeeded.</returns>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, System.Type dataType) { return RequestClientData(eRequestID, Period, Flags, origin, interval, 0, dataType); }
+
+		/// <summary>
+		/// Request the client data.
+		/// Creates a data block to be sent based on information of the block <see cref="Type"/>.
+		/// </summary>
+		/// <param name="eRequestID">the client defined request ID.</param>
+		/// <param name="Period">an element from the <see cref="SIMCONNECT_CLIENT_DATAPERIOD"/> enum, defining
+		/// the reporting period.</param>
+		/// <param name="Flags">an element from the <see cref="SIMCONNECT_CLIENT_DATAREQUEST"/> flag, defining
+		/// whether to send repeatdly or just once or changed.</param>
+		/// <param name="origin">the number of DATA_PERIOD to skip before the first DATA_REQUEST.</param>
+		/// <param name="interval">the number of DATA_PERIOD between each DATA_REQUEST.</param>
+		/// <param name="limit">the number of DATA_REQUEST messages to send (0 value means
+		/// send repeatedly forever).</param>
+		/// <param name="dataType">the <see cref="Type"/> of the client data object.</param>
+		/// <returns>Returns S_OK when the function succeeded.</returns>
+		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
+		public int RequestClientData(uint eRequestID, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_PERIOD Period, IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_REQUEST_FLAG Flags, uint origin, uint interval, uint limit, System.Type dataType) { DataStructData dataStruct = dsm.ClientData(dataType); return dataStruct == null ? (int)HResult.Fail : Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.RequestClientData).WriteUInt(dataStruct.eClientDataID).WriteUInt(eRequestID).WriteUInt(dataStruct.eDefineID).WriteUInt((uint)Period).WriteUInt((uint)Flags).WriteUInt(origin).WriteUInt(interval).WriteUInt(limit)); }
 
 
 
@@ -918,7 +918,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="pDataSet">the buffer containing the client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SetClientData(object pDataSet) { return 0; }
+		public int SetClientData(object pDataSet) { return SetClientData(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_SET_FLAG.DEFAULT, pDataSet); }
 
 		/// <summary>
 		/// Transmit updated data to linked simulation vars of the client data.
@@ -927,7 +927,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="pDataSet">the buffer containing the client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SetClientData(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_SET_FLAG Flags, object pDataSet) { return 0; }
+		public int SetClientData(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_SET_FLAG Flags, object pDataSet) { DataStructData dataStruct = dsm.ClientData(pDataSet.GetType()); if (dataStruct == null) { return (int)HResult.Fail; } byte[] data = dsm.GetBytes(pDataSet); return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SetClientData).WriteUInt(dataStruct.eClientDataID).WriteUInt(dataStruct.eDefineID).WriteUInt((uint)Flags).WriteUInt(0).WriteUInt((uint)data.Length).WriteBytes(data)); }
 
 		/// <summary>
 		/// Load the specified flight file.
@@ -964,7 +964,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the client defined ID for this call.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SubscribeToFacilities(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE type, uint eRequestID) { return 0; }
+		public int SubscribeToFacilities(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE type, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SubscribeToFacilities).WriteUInt((uint)type).WriteUInt(eRequestID)); }
 
 		/// <summary>
 		/// Cancel the search of facilites previously set with <see cref="SubscribeToFacilities(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE, uint)"/>.
@@ -972,7 +972,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="type">the type of facilities to search.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int UnsubscribeToFacilities(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE type) { return 0; }
+		public int UnsubscribeToFacilities(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE type) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.UnsubscribeToFacilities).WriteUInt((uint)type)); }
 
 		/// <summary>
 		/// Request that all the facilities of the requested type are sent. The number of data packets returned will
@@ -982,7 +982,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="eRequestID">the client defined ID for this call.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int RequestFacilitiesList(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE type, uint eRequestID) { return 0; }
+		public int RequestFacilitiesList(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_FACILITY_LIST_TYPE type, uint eRequestID) { return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.RequestFacilitiesList).WriteUInt((uint)type).WriteUInt(eRequestID)); }
 
 
 		/// <summary>
