@@ -60,11 +60,16 @@ namespace IXROREN.neXt.SimConnect.Tests
                 position.Where = new SIMCONNECT_DATA_LATLONALT(position.Latitude, position.Where.Longitude, 2500);
                 position.Title = "Renamed";
                 Assert.Equal(0, sc.SetDataOnUserSimObject(position));
-                sc.RequestDataOnSimObjectType(2, 0, SIMCONNECT_SIMOBJECT_TYPE.USER, typeof(Position));
+                sc.RequestDataOnSimObjectType(2, 0, SIMCONNECT_SIMOBJECT_TYPE.USER, new Position());
                 SIMCONNECT_RECV_SIMOBJECT_DATA_BYTYPE user = Next(byType, 1);
                 Assert.Equal(1u, user.dwoutof);
                 Assert.Equal(2500, ((Position)user.dwData).Altitude, 6);
                 Assert.Equal("Renamed", ((Position)user.dwData).Title);
+
+                position.Altitude = position.Where.Altitude = 3000;
+                Assert.Equal(0, sc.SetDataOnSimObject(0, SIMCONNECT_DATA_SET_FLAG.DEFAULT, new List<Position> { position }));
+                sc.RequestDataOnSimObject(4, 0, SIMCONNECT_PERIOD.ONCE, defineID);
+                Assert.Equal(3000, ((Position)Next(data, 2).dwData).Altitude, 6);
 
                 SIMCONNECT_RECV_EXCEPTION exception = null;
                 sc.OnRecvException += (s, d) => exception = d;
