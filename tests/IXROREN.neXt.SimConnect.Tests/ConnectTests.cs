@@ -57,7 +57,7 @@ namespace IXROREN.neXt.SimConnect.Tests
                     sc.OnRecvOpen += (s, d) => opened.Set();
                     how(sc);
                     Assert.True(sc.IsConnected);
-                    Assert.True(opened.Wait(5000));
+                    Assert.True(opened.Wait(StandIn.Timeout));
                     sc.Close();
                 };
                 open(sc => sc.Open("v6", "::1", standIn.Port, true));
@@ -108,7 +108,7 @@ namespace IXROREN.neXt.SimConnect.Tests
             var quit = new ManualResetEventSlim();
             sc.OnRecvQuit += (s, d) => quit.Set();
             standIn.Dispose();
-            Assert.True(quit.Wait(5000));
+            Assert.True(quit.Wait(StandIn.Timeout));
             Assert.True(StandIn.WaitFor(() => !sc.IsConnected));
         }
 

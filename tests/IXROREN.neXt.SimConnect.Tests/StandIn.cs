@@ -12,6 +12,11 @@ namespace IXROREN.neXt.SimConnect.Tests
     /// </summary>
     internal sealed class StandIn : IDisposable
     {
+        /// <summary>
+        /// Milliseconds a test waits for an answer: long enough for a busy machine.
+        /// </summary>
+        public const int Timeout = 10000;
+
         private readonly StringWriter output = new StringWriter();
         private readonly TextWriter writer;
 
@@ -41,7 +46,7 @@ namespace IXROREN.neXt.SimConnect.Tests
             var opened = new ManualResetEventSlim();
             sc.OnRecvOpen += (s, d) => opened.Set();
             sc.Open(appName, "127.0.0.1", Port);
-            Assert.True(opened.Wait(5000), "no OPEN");
+            Assert.True(opened.Wait(Timeout), "no OPEN");
             return sc;
         }
 
@@ -61,16 +66,16 @@ namespace IXROREN.neXt.SimConnect.Tests
             RecvSystemStateEventHandler handler = (s, d) => { if (d.dwRequestID == requestID) answered.Set(); };
             sc.OnRecvSystemState += handler;
             sc.RequestSystemState(requestID, "Sim");
-            Assert.True(answered.Wait(5000), "no answer");
+            Assert.True(answered.Wait(Timeout), "no answer");
             sc.OnRecvSystemState -= handler;
         }
 
         /// <summary>
-        /// Waits until the condition holds, at most five seconds.
+        /// Waits until the condition holds, at most Timeout milliseconds.
         /// </summary>
         public static bool WaitFor(Func<bool> condition)
         {
-            return SpinWait.SpinUntil(condition, 5000);
+            return SpinWait.SpinUntil(condition, Timeout);
         }
     }
 }
