@@ -41,6 +41,24 @@ namespace SimulatorStandIn
         /// The client data area a client data request reads.
         /// </summary>
         public string Area;
+
+        /// <summary>
+        /// Counts a period: true when the request sends in it, after its origin and every
+        /// interval + 1 periods.
+        /// </summary>
+        public bool Due()
+        {
+            Periods++;
+            return Periods > Origin && (Periods - Origin - 1) % (Interval + 1) == 0;
+        }
+
+        /// <summary>
+        /// Counts a send: true when the request has reached its limit.
+        /// </summary>
+        public bool Done()
+        {
+            return Limit > 0 && ++Sent >= Limit;
+        }
     }
 
     public sealed partial class Simulator
@@ -64,13 +82,8 @@ namespace SimulatorStandIn
         {
             On(SendId.AddToDataDefinition, 4 + 256 + 256 + 4 + 4 + 4, (client, request) =>
             {
-                var datum = new Datum { Name = null };
                 uint defineId = request.ReadUInt();
-                datum.Name = request.ReadString(256);
-                datum.Units = request.ReadString(256);
-                datum.Type = request.ReadUInt();
-                datum.Epsilon = request.ReadFloat();
-                datum.DatumId = request.ReadUInt();
+                var datum = new Datum { Name = request.ReadString(256), Units = request.ReadString(256), Type = request.ReadUInt(), Epsilon = request.ReadFloat(), DatumId = request.ReadUInt() };
                 if (!User.Variables.ContainsKey(datum.Name))
                 {
                     client.Exception(request, ExceptionId.NameUnrecognized, 1);
@@ -191,8 +204,7 @@ namespace SimulatorStandIn
         {
             foreach (DataRequest rq in dataRequests.Where(r => r.Period == period).ToList())
             {
-                rq.Periods++;
-                if (rq.Periods <= rq.Origin || (rq.Periods - rq.Origin - 1) % (rq.Interval + 1) != 0)
+                if (!rq.Due())
                 {
                     continue;
                 }
@@ -202,7 +214,7 @@ namespace SimulatorStandIn
                     dataRequests.Remove(rq);
                     continue;
                 }
-                if (SendData(rq, target, RecvId.SimObjectData, 1, 1) && rq.Limit > 0 && ++rq.Sent >= rq.Limit)
+                if (SendData(rq, target, RecvId.SimObjectData, 1, 1) && rq.Done())
                 {
                     dataRequests.Remove(rq);
                 }
@@ -391,8 +403,16 @@ namespace SimulatorStandIn
         /// </summary>
         internal double Distance(SimObject a, SimObject b)
         {
-            double lat1 = Number(a, "PLANE LATITUDE", "radians"), lat2 = Number(b, "PLANE LATITUDE", "radians");
-            double dLat = lat2 - lat1, dLon = Number(b, "PLANE LONGITUDE", "radians") - Number(a, "PLANE LONGITUDE", "radians");
+            return Distance(Number(a, "PLANE LATITUDE", "degrees"), Number(a, "PLANE LONGITUDE", "degrees"), Number(b, "PLANE LATITUDE", "degrees"), Number(b, "PLANE LONGITUDE", "degrees"));
+        }
+
+        /// <summary>
+        /// Meters between two places given in degrees.
+        /// </summary>
+        internal static double Distance(double latitude1, double longitude1, double latitude2, double longitude2)
+        {
+            double lat1 = latitude1 * Math.PI / 180, lat2 = latitude2 * Math.PI / 180;
+            double dLat = lat2 - lat1, dLon = (longitude2 - longitude1) * Math.PI / 180;
             double h = Math.Sin(dLat / 2) * Math.Sin(dLat / 2) + Math.Cos(lat1) * Math.Cos(lat2) * Math.Sin(dLon / 2) * Math.Sin(dLon / 2);
             return 2 * 6371000 * Math.Asin(Math.Sqrt(h));
         }

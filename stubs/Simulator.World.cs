@@ -436,8 +436,7 @@ namespace SimulatorStandIn
         {
             foreach (DataRequest rq in clientRequests.Where(r => r.Period == period).ToList())
             {
-                rq.Periods++;
-                if (rq.Periods <= rq.Origin || (rq.Periods - rq.Origin - 1) % (rq.Interval + 1) != 0)
+                if (!rq.Due())
                 {
                     continue;
                 }
@@ -446,7 +445,7 @@ namespace SimulatorStandIn
                     clientRequests.Remove(rq);
                     continue;
                 }
-                if (SendClientData(rq, area) && rq.Limit > 0 && ++rq.Sent >= rq.Limit)
+                if (SendClientData(rq, area) && rq.Done())
                 {
                     clientRequests.Remove(rq);
                 }
@@ -465,17 +464,8 @@ namespace SimulatorStandIn
         /// </summary>
         private List<string[]> Facilities(uint type, bool inRange)
         {
-            var here = new SimObject();
-            return Section(FacilitySections[type]).Where(f =>
-            {
-                if (!inRange)
-                {
-                    return true;
-                }
-                here.Variables["PLANE LATITUDE"] = new Variable { Name = "PLANE LATITUDE", Units = "degrees", Number = D(f[1]) };
-                here.Variables["PLANE LONGITUDE"] = new Variable { Name = "PLANE LONGITUDE", Units = "degrees", Number = D(f[2]) };
-                return Distance(User, here) <= FacilityRangeMeters;
-            }).ToList();
+            double latitude = Number(User, "PLANE LATITUDE", "degrees"), longitude = Number(User, "PLANE LONGITUDE", "degrees");
+            return Section(FacilitySections[type]).Where(f => !inRange || Distance(latitude, longitude, D(f[1]), D(f[2])) <= FacilityRangeMeters).ToList();
         }
 
         /// <summary>
