@@ -68,18 +68,29 @@ namespace IXROREN.neXt.SimConnect.Tests
                 string saved = File.ReadAllText(cfg);
                 try
                 {
-                    File.WriteAllText(cfg, $"[SimConnect]\nProtocol=IPv4\nAddress=127.0.0.1\nPort={standIn.Port}\n");
+                    Replace(cfg, $"[SimConnect]\nProtocol=IPv4\nAddress=127.0.0.1\nPort={standIn.Port}\n");
                     open(sc => sc.Open("settings"));
                 }
                 finally
                 {
-                    File.WriteAllText(cfg, saved);
+                    Replace(cfg, saved);
                 }
                 
                 Assert.Contains("\"v6\"", standIn.Output);
                 Assert.Contains("\"pipe\"", standIn.Output);
                 Assert.Contains("\"settings\"", standIn.Output);
             }
+        }
+
+        /// <summary>
+        /// Replaces the settings file whole, so that connections opening in other tests never read
+        /// half of it.
+        /// </summary>
+        private static void Replace(string path, string text)
+        {
+            string written = path + "." + Guid.NewGuid().ToString("N");
+            File.WriteAllText(written, text);
+            File.Replace(written, path, null);
         }
 
         [Fact]
