@@ -1042,9 +1042,8 @@ namespace IXROREN.neXt.SimConnectInterface
 			[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 			get
 			{
-				// Always null, so callers must check before using Native; dereferencing it throws
-				// NullReferenceException.
-				return null;
+				// The connection is itself the native interface.
+				return this;
 			}
 		}
 		#region native methods

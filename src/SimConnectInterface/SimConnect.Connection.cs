@@ -158,9 +158,8 @@ namespace IXROREN.neXt.SimConnectInterface
                 client.Close();
                 throw OpenFailed(e is AggregateException ? e.InnerException : e);
             }
-            tcpClient = client;
             isNetworkConnection = !IPAddress.IsLoopback(ipEndPoint.Address);
-            Start(strAppName, client.GetStream());
+            Start(strAppName, client.GetStream(), client);
             if (bAfterOpen)
             {
                 this.AfterOpen(strAppName, ipEndPoint.Address.ToString());
@@ -179,9 +178,8 @@ namespace IXROREN.neXt.SimConnectInterface
                 pipe.Dispose();
                 throw OpenFailed(e);
             }
-            tcpClient = null;
             isNetworkConnection = false;
-            Start(strAppName, pipe);
+            Start(strAppName, pipe, null);
         }
 
         /// <summary>
@@ -194,12 +192,22 @@ namespace IXROREN.neXt.SimConnectInterface
             return new SimConnectException("Could not open the connection: " + e.Message, e);
         }
 
-        private void Start(string strAppName, Stream stream)
+        /// <summary>
+        /// Takes over the connected transport: client is the TCP client of stream, null for a pipe.
+        /// </summary>
+        private void Start(string strAppName, Stream stream, TcpClient client)
         {
-            // Opening an open connection first closes the one it had.
+            // Opening an open connection first closes the one it had, before the new transport
+            // takes its place.
             if (opened)
             {
                 Close();
+            }
+            tcpClient = client;
+            // A new connection knows none of the old one's event mappings: the next use sends them.
+            foreach (ClientEventRegistration registration in clientEvents.Values)
+            {
+                registration.IsRegistered = false;
             }
             if (this.Mode == SimConnectMode.NONE)
             {

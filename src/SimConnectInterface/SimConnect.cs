@@ -23,7 +23,10 @@ namespace IXROREN.neXt.SimConnectInterface
         {
         }
 
-        public SimConnect(object syncObject) : this(syncObject, false)
+        /// <summary>
+        /// A sync object given means the events are raised while holding it.
+        /// </summary>
+        public SimConnect(object syncObject) : this(syncObject, syncObject != null)
         {
         }
 
@@ -208,8 +211,8 @@ namespace IXROREN.neXt.SimConnectInterface
                 return;
             }
 
-            // Order of attempts: IPV6 tries only IPv6; AUTO tries IPv6, then IPv4; IPV4 and any
-            // other value go straight to IPv4.
+            // Order of attempts: IPV6 tries only IPv6; AUTO tries IPv6, then IPv4 only when IPv6
+            // failed; IPV4 and any other value go straight to IPv4.
             IPMode ipMode = ConnectionSettings.getCurrentIPMode();
 
             TRIED_MODES _triedMode = TRIED_MODES.NEITHER;
@@ -223,6 +226,7 @@ namespace IXROREN.neXt.SimConnectInterface
                         {
                             Open(strAppName, ConnectionSettings.getIPv6Address(),
                                 ConnectionSettings.getIPPort(), true);
+                            return;
                         }
                         catch (Exception ex)
                         {
@@ -237,8 +241,8 @@ namespace IXROREN.neXt.SimConnectInterface
                             Debug.Print("Retrying with IPv4...");
                         }
 
-                        // Reached after a successful IPv6 open, and in AUTO mode after a failed
-                        // one. Either way, the IPv4 block below then runs the IPv6 case.
+                        // Reached in AUTO mode after a failed IPv6 open only; the IPv4 block below
+                        // then runs the IPv6 case.
                         _triedMode = TRIED_MODES.IPv6;
                     }
                     break;
@@ -348,8 +352,13 @@ namespace IXROREN.neXt.SimConnectInterface
         {
         }
 
+        /// <summary>
+        /// Stops the receive loop, so no more OnRecv... events are raised; the connection stays
+        /// open for sending until Close, and a later Open starts the events again.
+        /// </summary>
         public void StopEvents()
         {
+            receiver?.Stop();
         }
 
         public void Close(Boolean sendCloseMessage = true)
@@ -359,14 +368,16 @@ namespace IXROREN.neXt.SimConnectInterface
             // including a second Close.
             if (this.opened == true)
             {
+                // The receive loop stops first, so the simulator ending the stream on Close raises
+                // no network error.
+                isClosing = true;
+                receiver?.Stop();
                 if (sendCloseMessage)
                 {
                     Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.Close));
                 }
                 FSimConnectFramework_IsRunning.Reset();
                 this.opened = false;
-                isClosing = true;
-                receiver?.Stop();
                 simConnectHandle?.Close();
                 tcpClient?.Close();
             }

@@ -64,33 +64,70 @@ namespace IXROREN.neXt.SimConnect.Tests
                 open(sc => sc.Open("v4", "127.0.0.1", standIn.Port, false));
                 open(sc => sc.Open("pipe", "", pipe));
 
-                string cfg = Path.Combine(Path.GetDirectoryName(new Uri(typeof(SimConnectManager).Assembly.CodeBase).LocalPath), "SimConnect.cfg");
-                string saved = File.ReadAllText(cfg);
-                try
-                {
-                    Replace(cfg, $"[SimConnect]\nProtocol=IPv4\nAddress=127.0.0.1\nPort={standIn.Port}\n");
-                    open(sc => sc.Open("settings"));
-                }
-                finally
-                {
-                    Replace(cfg, saved);
-                }
-                
+                WithSettings($"[SimConnect]\nProtocol=IPv4\nAddress=127.0.0.1\nPort={standIn.Port}\n", () => open(sc => sc.Open("settings")));
+
                 Assert.Contains("\"v6\"", standIn.Output);
                 Assert.Contains("\"pipe\"", standIn.Output);
                 Assert.Contains("\"settings\"", standIn.Output);
             }
         }
 
-        /// <summary>
-        /// Replaces the settings file whole, so that connections opening in other tests never read
-        /// half of it.
-        /// </summary>
-        private static void Replace(string path, string text)
+        [Fact]
+        public void AutoSettingsAndReopeningKeepExactlyOneConnection()
         {
-            string written = path + "." + Guid.NewGuid().ToString("N");
-            File.WriteAllText(written, text);
-            File.Replace(written, path, null);
+            string pipe = "standin-" + Guid.NewGuid().ToString("N");
+            using (var standIn = new StandIn(pipe))
+            {
+                ISimConnect sc = SimConnectManager.CreateSimConnectConnectionObject();
+                int opens = 0;
+                Exception error = null;
+                sc.OnRecvOpen += (s, d) => Interlocked.Increment(ref opens);
+                sc.OnNetworkError += (s, e) => error = e;
+                Action<Action> open = how =>
+                {
+                    int before = opens;
+                    how();
+                    Assert.True(StandIn.WaitFor(() => opens == before + 1));
+                    StandIn.Sync(sc);
+                    Assert.True(StandIn.WaitFor(() => standIn.Simulator.ClientCount == 1));
+                    Assert.True(sc.IsConnected);
+                };
+                WithSettings($"[SimConnect]\nProtocol=Auto\nAddress=127.0.0.1\nIPv6Address=::1\nPort={standIn.Port}\n", () => open(() => sc.Open("auto")));
+                Assert.Contains("connected from [::1]", standIn.Output);
+                Assert.DoesNotContain("connected from 127.0.0.1", standIn.Output);
+                open(() => sc.Open("v4", "127.0.0.1", standIn.Port, false));
+                open(() => sc.Open("v4", "127.0.0.1", standIn.Port, false));
+                sc.Close();
+                open(() => sc.Open("v4", "127.0.0.1", standIn.Port, false));
+                open(() => sc.Open("pipe", "", pipe));
+                Assert.Null(error);
+                sc.Close();
+            }
+        }
+
+        /// <summary>
+        /// Runs action with the settings file holding text. The file is replaced whole, so that
+        /// connections opening in other tests never read half of it.
+        /// </summary>
+        private static void WithSettings(string text, Action action)
+        {
+            string cfg = Path.Combine(Path.GetDirectoryName(new Uri(typeof(SimConnectManager).Assembly.CodeBase).LocalPath), "SimConnect.cfg");
+            string saved = File.ReadAllText(cfg);
+            Action<string> replace = t =>
+            {
+                string written = cfg + "." + Guid.NewGuid().ToString("N");
+                File.WriteAllText(written, t);
+                File.Replace(written, cfg, null);
+            };
+            try
+            {
+                replace(text);
+                action();
+            }
+            finally
+            {
+                replace(saved);
+            }
         }
 
         [Fact]

@@ -73,6 +73,33 @@ namespace IXROREN.neXt.SimConnect.Tests
         }
 
         [Fact]
+        public void NamedEventsAreSentAgainAfterReopening()
+        {
+            using (var standIn = new StandIn())
+            {
+                ISimConnect sc = standIn.Connect("reopened");
+                ISimConnect receiver = standIn.Connect("receiver");
+                List<SIMCONNECT_RECV_EVENT> received = Events(receiver);
+                List<SIMCONNECT_RECV_EVENT> events = Events(sc);
+                uint master = receiver.RegisterClientEvent("AP_MASTER");
+                receiver.AddClientEventToNotificationGroup(40, master);
+                StandIn.Sync(receiver);
+                uint second = sc.SubscribeToSystemEvent("1sec");
+                Assert.NotEqual(0u, sc.RegisterClientEvent("AP_MASTER"));
+
+                sc.Close();
+                sc.Open("reopened", "127.0.0.1", standIn.Port);
+                Assert.Equal(0, sc.TransmitClientEvent(0, "AP_MASTER", 61));
+                Assert.Equal(second, sc.SubscribeToSystemEvent("1sec"));
+                Assert.True(StandIn.WaitFor(() => Count(received, master) == 1));
+                int before = Count(events, second);
+                Assert.True(StandIn.WaitFor(() => Count(events, second) > before));
+                sc.Close();
+                receiver.Close();
+            }
+        }
+
+        [Fact]
         public void SubscribedSystemEventsArriveUntilUnsubscribed()
         {
             using (var standIn = new StandIn())
