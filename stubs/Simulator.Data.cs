@@ -183,7 +183,8 @@ namespace SimulatorStandIn
                 {
                     for (int i = 0; i < datums.Count && request.Remaining > 0; i++)
                     {
-                        Datum datum = (flags & 1) != 0 ? datums.First(d => d.DatumId == request.ReadUInt()) : datums[i];
+                        uint datumId = (flags & 1) != 0 ? request.ReadUInt() : 0;
+                        Datum datum = (flags & 1) != 0 ? datums.First(d => d.DatumId == datumId) : datums[i];
                         Write(target, datum, request);
                     }
                 }

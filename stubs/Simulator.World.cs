@@ -390,7 +390,8 @@ namespace SimulatorStandIn
                 int at = 0;
                 foreach (uint[] datum in datums)
                 {
-                    uint[] target = (flags & 1) != 0 ? datums.First(d => d[2] == BitConverter.ToUInt32(data, (at += 4) - 4)) : datum;
+                    uint datumId = (flags & 1) != 0 ? BitConverter.ToUInt32(data, (at += 4) - 4) : 0;
+                    uint[] target = (flags & 1) != 0 ? datums.First(d => d[2] == datumId) : datum;
                     Array.Copy(data, at, area.Data, target[0], Math.Min(target[1], area.Data.Length - target[0]));
                     at += (int)target[1];
                 }

@@ -221,9 +221,11 @@ namespace IXROREN.neXt.SimConnectInterface
         #region writing
 
         /// <summary>
-        /// The bytes a write sends: an instance, a dynamic data object, or several of them.
+        /// The bytes a write sends: an instance, a dynamic data object, or several of them. Tagged,
+        /// each value comes after the datum id its definition gave it: the item's index, the
+        /// member's position, or 0 before the whole block of a client data structure.
         /// </summary>
-        internal byte[] GetBytes(object data)
+        internal byte[] GetBytes(object data, bool tagged = false)
         {
             var stream = new MemoryStream();
             var writer = new BinaryWriter(stream);
@@ -231,6 +233,10 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 foreach (DynamicSimConnectDataItem item in dynamic.DataItems.OrderBy(i => i.InternalIndex))
                 {
+                    if (tagged)
+                    {
+                        writer.Write((uint)item.InternalIndex);
+                    }
                     WriteValue(writer, item.DatumType, item.SendValue);
                 }
             }
@@ -238,14 +244,22 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 foreach (object element in list)
                 {
-                    writer.Write(GetBytes(element));
+                    writer.Write(GetBytes(element, tagged));
                 }
             }
             else if (data != null && !(data is DataStructData))
             {
                 // A [DataStruct] that is not registered (a SIMCONNECT_DATA_* argument) is read here.
                 DataStructData dataStruct = byType.TryGetValue(data.GetType(), out DataStructData known) ? known : ReadDataStruct(data.GetType());
-                WriteMembers(writer, (dataStruct ?? GetDataStruct(data)).members, data);
+                dataStruct = dataStruct ?? GetDataStruct(data);
+                for (int i = 0; i < dataStruct.members.Count; i++)
+                {
+                    if (tagged && (dataStruct.eClientDataID == 0 || i == 0))
+                    {
+                        writer.Write(dataStruct.eClientDataID == 0 ? (uint)i : 0u);
+                    }
+                    WriteValue(writer, dataStruct.members[i].DatumType, dataStruct.members[i].GetVal(data));
+                }
             }
             return stream.ToArray();
         }
@@ -303,12 +317,19 @@ namespace IXROREN.neXt.SimConnectInterface
 
         /// <summary>
         /// A new instance of the structure with the values received; with the TAGGED flag each
-        /// value comes after its datum id (the member's position), and only those are set.
+        /// value comes after its datum id (the member's position, or 0 before the whole block of a
+        /// client data structure), and only those are set.
         /// </summary>
         internal static object Read(DataStructData dataStruct, byte[] data, bool tagged)
         {
             object instance = Activator.CreateInstance(dataStruct.type, true);
             var reader = new BinaryReader(new MemoryStream(data));
+            if (tagged && dataStruct.eClientDataID != 0)
+            {
+                // A client data structure is one datum (id 0): its id comes once, before the block.
+                reader.ReadUInt32();
+                tagged = false;
+            }
             for (int i = 0; i < dataStruct.members.Count && reader.BaseStream.Position < data.Length; i++)
             {
                 DataItemDataBase member = tagged ? dataStruct.members[(int)reader.ReadUInt32()] : dataStruct.members[i];
@@ -327,7 +348,8 @@ namespace IXROREN.neXt.SimConnectInterface
             var reader = new BinaryReader(new MemoryStream(data));
             for (int i = 0; i < items.Count && reader.BaseStream.Position < data.Length; i++)
             {
-                DynamicSimConnectDataItem item = tagged ? items.First(x => x.InternalIndex == reader.ReadUInt32()) : items[i];
+                uint datumID = tagged ? reader.ReadUInt32() : 0;
+                DynamicSimConnectDataItem item = tagged ? items.First(x => x.InternalIndex == datumID) : items[i];
                 item.Receive(ReadValue(reader, item.DatumType, typeof(object)));
             }
         }

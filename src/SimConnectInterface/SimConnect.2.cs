@@ -927,7 +927,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// <param name="pDataSet">the buffer containing the client data.</param>
 		/// <returns>Returns S_OK when the function succeeded.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
-		public int SetClientData(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_SET_FLAG Flags, object pDataSet) { DataStructData dataStruct = dsm.ClientData(pDataSet.GetType()); if (dataStruct == null) { return (int)HResult.Fail; } byte[] data = dsm.GetBytes(pDataSet); return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SetClientData).WriteUInt(dataStruct.eClientDataID).WriteUInt(dataStruct.eDefineID).WriteUInt((uint)Flags).WriteUInt(0).WriteUInt((uint)data.Length).WriteBytes(data)); }
+		public int SetClientData(IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_SET_FLAG Flags, object pDataSet) { DataStructData dataStruct = dsm.ClientData(pDataSet.GetType()); if (dataStruct == null) { return (int)HResult.Fail; } byte[] data = dsm.GetBytes(pDataSet, (Flags & IXROREN.neXt.SimConnect.Interfaces.SIMCONNECT_CLIENT_DATA_SET_FLAG.TAGGED) != 0); return Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.SetClientData).WriteUInt(dataStruct.eClientDataID).WriteUInt(dataStruct.eDefineID).WriteUInt((uint)Flags).WriteUInt(0).WriteUInt((uint)data.Length).WriteBytes(data)); }
 
 		/// <summary>
 		/// Load the specified flight file.

@@ -92,7 +92,7 @@ namespace IXROREN.neXt.SimConnectInterface
         {
             return Send(hSimConnect, new SendPacket(SIMCONNECT_SEND_ID.SetDataOnSimObject)
                 .WriteUInt(defineID).WriteUInt(objectID).WriteUInt((uint)flags).WriteUInt(arrayCount).WriteUInt(unitSize)
-                .WriteBytes(dsm.GetBytes(data)));
+                .WriteBytes(dsm.GetBytes(data, (flags & SIMCONNECT_DATA_SET_FLAG.TAGGED) != 0)));
         }
 
         private int MapInputEventToClientEvent(Stream hSimConnect, uint groupID, string inputDefinition, uint downEventID, uint downValue, uint upEventID, uint upValue, bool maskable = false)

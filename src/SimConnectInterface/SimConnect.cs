@@ -431,6 +431,12 @@ namespace IXROREN.neXt.SimConnectInterface
                 fsx_dataTypesByNameIndex.Remove(type.Name);
             }
             dsm.Unregister(dataStruct);
+            if (dataStruct.eClientDataID != 0)
+            {
+                // A client data definition is cleared by its own packet.
+                Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.ClearClientDataDefinition).WriteUInt(dataStruct.defineID));
+                return;
+            }
             ClearDataDefinition(dataStruct.defineID);
         }
 

@@ -121,7 +121,7 @@ namespace IXROREN.neXt.SimConnect.Tests
 
                 var position = (Position)first.dwData;
                 position.Speed = 140;
-                writer.SetDataOnUserSimObject(position);
+                Assert.Equal(0, writer.SetDataOnSimObject(0, SIMCONNECT_DATA_SET_FLAG.TAGGED, position));
                 SIMCONNECT_RECV_SIMOBJECT_DATA second = Next(data, 2);
                 Assert.Equal(1u, second.dwDefineCount);
                 Assert.Equal(140, ((Position)second.dwData).Speed);

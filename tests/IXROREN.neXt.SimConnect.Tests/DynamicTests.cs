@@ -42,6 +42,8 @@ namespace IXROREN.neXt.SimConnect.Tests
                 Assert.True(d.IsActive && d.IsKnown("TITLE"));
                 Assert.Equal(new[] { "PLANE ALTITUDE", "TITLE" }, d.AllKeys.OrderBy(k => k));
                 Assert.Same(altitude, d.Find("PLANE ALTITUDE"));
+                Assert.Equal("feet", altitude.UnitsName);
+                Assert.Equal("PLANE ALTITUDE", altitude.ID);
 
                 // A value written by this object reaches the simulator and comes back as a change.
                 d.SetValue("PLANE ALTITUDE", 5000.0);
@@ -98,6 +100,51 @@ namespace IXROREN.neXt.SimConnect.Tests
                 doubled.SendUpdate();
                 Assert.True(StandIn.WaitFor(() => 3200.0.Equals(writer.GetValue("PLANE ALTITUDE"))));
                 sc.Close();
+            }
+        }
+
+        [Fact]
+        public void TaggedValuesAreReadAndWrittenByDatumID()
+        {
+            using (var standIn = new StandIn())
+            {
+                ISimConnect sc = standIn.Connect();
+                ISimConnectDynamic d = SimConnectManager.CreateSimConnectDataObject();
+                d.AddDataItem("PLANE LATITUDE", "latitude", "degrees");
+                d.AddDataItem("PLANE ALTITUDE", "altitude", "feet");
+                sc.RegisterDynamicObject(d);
+                var replies = new List<SIMCONNECT_RECV_SIMOBJECT_DATA>();
+                sc.OnRecvSimobjectData += (s, data) => { lock (replies) replies.Add(data); };
+                d.TaggedUpdates = true;
+                d.RequestUpdates();
+                Assert.True(StandIn.WaitFor(() => 1500.0.Equals(d.GetValue("PLANE ALTITUDE")) && 47.4647.Equals(d.GetValue("PLANE LATITUDE"))));
+
+                // Only the value that moved comes back, after its datum id.
+                ISimConnectDynamic writer = Altitude(standIn.Connect("writer"));
+                writer.SetValue("PLANE ALTITUDE", 1900.0);
+                writer.SendUpdate();
+                Assert.True(StandIn.WaitFor(() => 1900.0.Equals(d.GetValue("PLANE ALTITUDE"))));
+                lock (replies) Assert.True(replies.Last().dwFlags.HasFlag(SIMCONNECT_DATA_REQUEST_FLAG.TAGGED) && replies.Last().dwDefineCount == 1);
+                d.TaggedUpdates = false;
+                d.RequestUpdates();
+                Assert.True(StandIn.WaitFor(() => { lock (replies) return !replies.Last().dwFlags.HasFlag(SIMCONNECT_DATA_REQUEST_FLAG.TAGGED); }));
+
+                // A tagged client data write and a tagged request of it.
+                ISimConnect reader = standIn.Connect("reader");
+                var received = new List<SIMCONNECT_RECV_CLIENT_DATA>();
+                reader.OnRecvClientData += (s, data) => { lock (received) received.Add(data); };
+                Assert.Equal(0, sc.CreateClientData(typeof(SharedArea)));
+                StandIn.Sync(sc);
+                reader.RequestClientData(1, SIMCONNECT_CLIENT_DATA_PERIOD.ON_SET, SIMCONNECT_CLIENT_DATA_REQUEST_FLAG.TAGGED, 0, 0, 0, typeof(SharedArea));
+                StandIn.Sync(reader);
+                sc.SetClientData(SIMCONNECT_CLIENT_DATA_SET_FLAG.TAGGED, new SharedArea { Counter = 7, Value = 1.25, Label = "tagged" });
+                Assert.True(StandIn.WaitFor(() => { lock (received) return received.Count == 1; }));
+                var area = (SharedArea)received[0].dwData;
+                Assert.Equal(7, area.Counter);
+                Assert.Equal(1.25, area.Value);
+                Assert.Equal("tagged", area.Label);
+                sc.Close();
+                reader.Close();
             }
         }
 

@@ -181,6 +181,10 @@ namespace IXROREN.neXt.SimConnect.Tests
                 reader.RequestClientData(2, new SharedArea());
                 WaitCount(received, 2);
                 Assert.Equal(3, ((SharedArea)received[1].dwData).Counter);
+                // A client data definition is cleared as such: the simulator accepts it.
+                reader.UnregisterDataDefinition(typeof(SharedArea));
+                StandIn.Sync(reader);
+                Assert.Single(exceptions);
                 owner.Close();
                 reader.Close();
             }

@@ -48,7 +48,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         public bool IsString { get => _IsString; set => _IsString = value; }
         public string DataItemName { get => _ItemName; set => _ItemName = value; }
         public string DatumName { get => _DatumName; set => _DatumName = value; }
-        public string UnitsName { get => _UnitsName; set => _UnitsName = value; }
+        public string UnitsName { get => Units; set => Units = value; }
         public int ItemIndex { get => _ItemIndex; set => _ItemIndex = value; }
         public int ItemSize { get => _ItemSize; set => _ItemSize = value; }
         public float ItemEpsilon { get => _ItemEpsilon; set => _ItemEpsilon = value; }
@@ -56,7 +56,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         /// <summary>
         /// Only derived types may set the identifier.
         /// </summary>
-        public string ID { get => _ItemID; protected set => _ItemID = value; }
+        public string ID { get => DatumName; protected set => DatumName = value; }
         public bool IsFixedSize { get => _IsFixedSize; set => _IsFixedSize = value; }
 
         protected DynamicSimConnectDataItemBase()

@@ -426,15 +426,17 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             {
                 SIMCONNECT_PERIOD period = SIMCONNECT_PERIOD.SIM_FRAME;
                 SIMCONNECT_DATA_REQUEST_FLAG flags;
+                // With TaggedUpdates the values arrive each after its datum id.
+                SIMCONNECT_DATA_REQUEST_FLAG tag = TaggedUpdates ? SIMCONNECT_DATA_REQUEST_FLAG.TAGGED : SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT;
                 // Only a per-sim-frame request with no interval takes this branch. Any other
                 // period, or a non-zero interval, goes to the general case below.
                 if (updatePeriod == SIMCONNECT_PERIOD.SIM_FRAME && interval == 0)
                 {
                     period = SIMCONNECT_PERIOD.SIM_FRAME;
-                    flags = SIMCONNECT_DATA_REQUEST_FLAG.CHANGED;
+                    flags = SIMCONNECT_DATA_REQUEST_FLAG.CHANGED | tag;
                     if (onlyIfChanged == false)
                     {
-                        flags = SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT;
+                        flags = SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT | tag;
                     }
                     // With an origin set, the request switches to once per second with interval 1.
                     // The inner interval check always holds in this branch, so it never blocks the
@@ -457,7 +459,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
                 }
                 else
                 {
-                    flags = onlyIfChanged ? SIMCONNECT_DATA_REQUEST_FLAG.CHANGED : SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT;
+                    flags = (onlyIfChanged ? SIMCONNECT_DATA_REQUEST_FLAG.CHANGED : SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT) | tag;
                     // not used with SIM_FRAME (ignored in such cases)
                     if (interval == 0) interval = 1;
                     if (updatePeriod == SIMCONNECT_PERIOD.VISUAL_FRAME)
