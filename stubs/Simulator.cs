@@ -1,6 +1,6 @@
 // A plain stand-in for the flight simulator's SimConnect server. The simulator is a host program
-// and is not rebuilt: this class only answers the packets of shared/PROTOCOL.md from a small state
-// of its own, so that the library can be run and tested on a machine without a simulator.
+// and is not rebuilt: this class only answers the packets of the SimConnect wire format that the
+// library writes, from a small state of its own, so that the library can be run and tested on a machine without a simulator.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -18,7 +18,7 @@ namespace SimulatorStandIn
     /// </summary>
     public sealed partial class Simulator : IDisposable
     {
-        #region wire ids (shared/PROTOCOL.md)
+        #region wire ids
 
         internal enum SendId : uint
         {

@@ -15,7 +15,7 @@ namespace IXROREN.neXt.SimConnectInterface
     /// <summary>
     /// Reads [DataStruct] types into DataStructData, adds their members to a data definition of
     /// the connection and indexes them, and turns instances into the bytes of the wire format and
-    /// back (shared/PROTOCOL.md, data values by SIMCONNECT_DATATYPE).
+    /// back (each value sized by its SIMCONNECT_DATATYPE).
     /// </summary>
     internal sealed class DataStructureManager
     {

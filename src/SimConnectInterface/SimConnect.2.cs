@@ -738,8 +738,8 @@ namespace IXROREN.neXt.SimConnectInterface
 		public int CreateClientData(Type dataType) { DataStructData dataStruct = dsm.ClientData(dataType); return dataStruct == null ? (int)HResult.Fail : Send(simConnectHandle, new SendPacket(SIMCONNECT_SEND_ID.CreateClientData).WriteUInt(dataStruct.eClientDataID).WriteUInt((uint)dsm.SizeOf(dataStruct)).WriteUInt(((IXROREN.neXt.SimConnect.Interfaces.ClientDataStructAttribute)dataStruct.dsa).IsReadOnly ? 1u : 0u)); }
 
 		/// <summary>
-		/// Private, so only members of this class can add client data definitions; the flags value
-		/// is passed through unchanged, and the body always returns 0.
+		/// Internal, so the DataStructureManager adds a client data structure as one block of
+		/// dwSizeOrType bytes under datum id 0; the flags are not sent. Returns 0 when sent.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		internal int AddToClientDataDefinition(uint dwDefineID, uint dwSizeOrType,
@@ -986,8 +986,8 @@ namespace IXROREN.neXt.SimConnectInterface
 
 
 		/// <summary>
-		/// Always returns 0, the same value the other calls here document as S_OK, so callers that
-		/// test for S_OK treat every cleared definition as a success.
+		/// Returns 0 (S_OK) when the packet was sent, a negative value when it could not be; the
+		/// simulator answers an unknown define id with an exception.
 		/// </summary>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public int ClearDataDefinition(uint eDefineID) { return Send(simConnectHandle, new IXROREN.neXt.SimConnect.Serializers.SendPacket(SIMCONNECT_SEND_ID.ClearDataDefinition).WriteUInt(eDefineID)); }
@@ -1058,7 +1058,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// Request notification when a specific system event occurs.
 		/// </summary>
 		/// <param name="sEventID">name of a system event to monitor.</param>
-		/// <returns>Method return S_OK when the function succeeded.</returns>
+		/// <returns>The event id the events arrive under, or 0 when nothing could be sent.</returns>
 		/// <remarks>
 		/// For a list of the system event names see <see href="https://msdn.microsoft.com/en-us/library/cc526983.aspx"/>
 		/// for more details.
@@ -1078,7 +1078,7 @@ namespace IXROREN.neXt.SimConnectInterface
 		/// Request that notification of a specific system event is stopped.
 		/// </summary>
 		/// <param name="sEventID">name of a previous subscribed system event.</param>
-		/// <returns>Method return S_OK when the function succeeded.</returns>
+		/// <returns>The event id of the subscription, or 0 when there was none or nothing was sent.</returns>
 		[System.Runtime.CompilerServices.MethodImpl(System.Runtime.CompilerServices.MethodImplOptions.NoInlining)]
 		public uint UnsubscribeFromSystemEvent(string sEventID) { return clientEvents.TryRemove(sEventID, out ClientEventRegistration registration) && UnsubscribeFromSystemEvent(registration.EventID) == 0 ? registration.EventID : 0u; }
 

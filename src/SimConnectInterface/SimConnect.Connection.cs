@@ -264,8 +264,8 @@ namespace IXROREN.neXt.SimConnectInterface
         #region client and system events
 
         /// <summary>
-        /// Maps a client event name (or subscribes to a system event) once, under a new event id
-        /// kept in clientEvents, and returns that id; 0 when it could not be sent.
+        /// Maps a client event name (or subscribes to a system event) once per connection, under an
+        /// event id kept in clientEvents, and returns that id; 0 when it could not be sent.
         /// </summary>
         private uint RegisterEvent(string name, bool simulationEvent)
         {

@@ -7,7 +7,7 @@ namespace IXROREN.neXt.SimConnectInterface
 {
     /// <summary>
     /// The native methods the wrapper calls as this.X(simConnectHandle, ...): each writes its packet
-    /// (shared/PROTOCOL.md) and sends it on the open connection. They return 0 when sent and a
+    /// of the SimConnect wire format and sends it on the open connection. They return 0 when sent and a
     /// negative value when not.
     /// </summary>
     internal sealed partial class SimConnect

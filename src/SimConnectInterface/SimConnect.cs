@@ -994,8 +994,8 @@ namespace IXROREN.neXt.SimConnectInterface
                 return 0;
             }
             RegisterDataObject(eRequestID, dataInstance);
-            // Despite the caller-supplied object id, the object type sent is still the user type
-            // and the define id is still HomeRequestNative.
+            // The caller-supplied object id is sent, and the define id is still HomeRequestNative;
+            // the packet carries no object type.
             return this.RequestDataOnSimObject(
                 this.simConnectHandle,
                 eRequestID,
@@ -1172,8 +1172,8 @@ namespace IXROREN.neXt.SimConnectInterface
             {
                 return 0;
             }
-            // The object id is passed through unchanged with the user object type. Zero origin,
-            // interval and limit are sent when not given.
+            // The object id is passed through unchanged; the packet carries no object type. Zero
+            // origin, interval and limit are sent when not given.
             return this.RequestDataOnSimObject(this.simConnectHandle, eRequestID, defineID, dwObjectID, SERVICE_POINTS.SIMCONNECT_SIMOBJECT_TYPE_USER, SIMCONNECT_PERIOD.NEVER, SIMCONNECT_DATA_REQUEST_FLAG.DEFAULT, 0U, 0U, 0U);
         }
 

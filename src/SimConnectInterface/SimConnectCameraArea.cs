@@ -696,8 +696,8 @@ namespace IXROREN.neXt.SimConnectInterface
         }
 
         /// <summary>
-        /// The receiver is passed in rather than read from the field, so this can dispatch for a
-        /// receiver other than the stored one.
+        /// The receiver is passed in rather than read from the field, so a packet read by any
+        /// receiver other than the stored one is dropped.
         /// </summary>
         [MethodImpl(MethodImplOptions.NoInlining)]
         private void DispatchReceive(BIPMNGOLNGEJDAGHFMOOBIMKANIDCFLAKFKI receiver, MINGMKIHCJCMANOFAANBOAODFDKDEEEIEJEJ message)

@@ -193,7 +193,7 @@ namespace IXROREN.neXt.SimConnectInterface
     }
 
     /// <summary>
-    /// Turns received packets into the SIMCONNECT_RECV_* objects of their ids (shared/PROTOCOL.md).
+    /// Turns received packets into the SIMCONNECT_RECV_* objects of their ids.
     /// </summary>
     internal class NAIFGDIIPKKCGNLEEHGJFNCODMBDJLNIGIOB
     {

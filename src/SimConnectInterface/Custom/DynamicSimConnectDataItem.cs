@@ -27,8 +27,9 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
         }
         private object _initialValue;
         /// <summary>
-        /// Lowercase value is a different property from Value: it holds the initial default picked
-        /// per unit in the constructor, while Value holds the current reading.
+        /// Lowercase value is a different property from Value: it holds the current reading (as
+        /// received or set), while Value holds the value last reported to callers. The
+        /// default picked per unit in the constructor is kept in resetValue.
         /// </summary>
         internal object value
         {

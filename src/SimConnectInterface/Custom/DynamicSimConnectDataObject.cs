@@ -35,8 +35,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             }
         }
         /// <summary>
-        /// Stopping is a no-op here, so a running periodic request keeps delivering until the
-        /// connection ends.
+        /// Cancels the running request, so no more updates are delivered.
         /// </summary>
         public override void StopUpdates(uint objectID = 0)
         {
@@ -45,8 +44,8 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
 
         public override void ForceUpdate(uint objectID = 0)
         {
-            // A one-off read of the whole definition; objectID is ignored, so it always targets
-            // the default object.
+            // A one-off read of the whole definition for the object of the last RequestUpdates;
+            // the objectID argument is not used.
             SimConnectDataAPI.RequestData(this, vIXROREN_SC_DYN_DATA.DATA_ID, UPDATE_DEFINITION_ID);
         }
 

@@ -55,7 +55,7 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             SimConnectDataAPI.SendData(this, vIXROREN_SC_DYN_DATA.DATA_ID, UPDATE_DEFINITION_ID);
         }
         /// <summary>
-        /// Nothing is unsubscribed and the map entries are not removed, so recorded request IDs
+        /// Cancels the running request; the map entries are not removed, so recorded request IDs
         /// stay for the object's lifetime.
         /// </summary>
         public override void StopUpdates(uint objectID = 0)
