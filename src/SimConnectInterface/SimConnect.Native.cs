@@ -7,8 +7,8 @@ namespace IXROREN.neXt.SimConnectInterface
 {
     /// <summary>
     /// The native methods the wrapper calls as this.X(simConnectHandle, ...): each writes its packet
-    /// of the SimConnect wire format and sends it on the open connection. They return 0 when sent and a
-    /// negative value when not.
+    /// of the SimConnect wire format and sends it on the open connection. They return 0 when sent
+    /// and a negative value when not.
     /// </summary>
     internal sealed partial class SimConnect
     {

@@ -6,8 +6,8 @@ using SendId = IXROREN.neXt.SimConnectInterface.SimConnect.SIMCONNECT_SEND_ID;
 namespace IXROREN.neXt.SimConnect.Serializers
 {
     /// <summary>
-    /// One packet sent to the simulator in the SimConnect wire format: its body is written field by field,
-    /// the 16-byte header is put in front when the connection gives it its send id.
+    /// One packet sent to the simulator in the SimConnect wire format: its body is written field
+    /// by field, the 16-byte header is put in front when the connection gives it its send id.
     /// </summary>
     internal class SendPacket
     {
