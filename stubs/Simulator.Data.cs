@@ -224,14 +224,15 @@ namespace SimulatorStandIn
 
         /// <summary>
         /// SIMOBJECT_DATA (or _BYTYPE) with the object's values; with CHANGED only when a value moved
-        /// by more than its epsilon, with TAGGED only the values that moved, each after its datum id.
+        /// by more than its epsilon, with TAGGED each value after its datum id, and with both only
+        /// the values that moved.
         /// </summary>
         private bool SendData(DataRequest rq, SimObject target, RecvId id, uint entry, uint outOf)
         {
             List<Datum> datums = Definitions(rq.Client)[rq.DefineId];
             object[] values = datums.Select(d => Value(target, d)).ToArray();
             bool[] moved = values.Select((v, i) => rq.Last == null || Moved(rq.Last[i], v, datums[i].Epsilon)).ToArray();
-            if ((rq.Flags & (FlagChanged | FlagTagged)) != 0 && !moved.Contains(true))
+            if ((rq.Flags & FlagChanged) != 0 && !moved.Contains(true))
             {
                 return false;
             }
@@ -240,7 +241,7 @@ namespace SimulatorStandIn
             uint count = 0;
             for (int i = 0; i < datums.Count; i++)
             {
-                if (tagged && !moved[i])
+                if (tagged && (rq.Flags & FlagChanged) != 0 && !moved[i])
                 {
                     continue;
                 }

@@ -409,7 +409,7 @@ namespace SimulatorStandIn
             List<uint[]> datums = Of(clientDefinitions, rq.Client)[rq.DefineId];
             object[] values = datums.Select(d => (object)System.Convert.ToBase64String(area.Data, (int)d[0], (int)Math.Min(d[1], area.Data.Length - d[0]))).ToArray();
             bool[] moved = values.Select((v, i) => rq.Last == null || !Equals(rq.Last[i], v)).ToArray();
-            if ((rq.Flags & (FlagChanged | FlagTagged)) != 0 && !moved.Contains(true))
+            if ((rq.Flags & FlagChanged) != 0 && !moved.Contains(true))
             {
                 return false;
             }
@@ -417,7 +417,7 @@ namespace SimulatorStandIn
             uint count = 0;
             for (int i = 0; i < datums.Count; i++)
             {
-                if ((rq.Flags & FlagTagged) != 0 && !moved[i])
+                if ((rq.Flags & (FlagChanged | FlagTagged)) == (FlagChanged | FlagTagged) && !moved[i])
                 {
                     continue;
                 }
