@@ -233,12 +233,27 @@ namespace DataItems
 
         public object OldValue { get; internal set; }
 
+        /// <summary>
+        /// The event is raised as the value is applied.
+        /// </summary>
+        public bool Immediate { get; internal set; } = true;
+
+        /// <summary>
+        /// The datum name of the item, when the target is one.
+        /// </summary>
+        public string Name { get; internal set; }
+
+        public ulong CreationTime { get; } = IXROREN.neXt.SimConnectInterface.Helpers.EnvironmentEx.TickCount64;
+
+        public bool Handled { get; set; }
+
         public DefaultEventArgs(TTarget target, object newValue, object oldValue)
             : base()
         {
             Target = target;
             NewValue = newValue;
             OldValue = oldValue;
+            Name = (target as IDataItemBoundBase)?.DatumName;
         }
     }
 }

@@ -233,11 +233,10 @@ namespace IXROREN.neXt.SimConnectInterface
                             // Could not open using IPv6, try again using IPv4
                             Debug.Print(ex.Message);
                             Debug.Print("Could not connect using IPv6, trying IPv4");
-                            // In pure IPv6 mode the failure is swallowed: the method returns
-                            // without throwing and without an IPv4 attempt. Callers cannot tell
-                            // this from success by an exception.
+                            // In pure IPv6 mode the failure goes to the caller, without an
+                            // IPv4 attempt.
                             if (ipMode == IPMode.IPV6)
-                                return; //dont try with ipv4 if user want ipv6 
+                                throw; //dont try with ipv4 if user want ipv6 
                             Debug.Print("Retrying with IPv4...");
                         }
 
@@ -458,6 +457,8 @@ namespace IXROREN.neXt.SimConnectInterface
             // two sets never share a request list.
             if (dataStruct.Origin != DataOrigin.HOME)
             {
+                // The name index is kept under lockObjectFSX, as RegisterDataDefinition reads it.
+                lock (lockObjectFSX)
                 lock (FSxRequestIndex)
                 {
                     List<string> list;
@@ -1240,9 +1241,7 @@ namespace IXROREN.neXt.SimConnectInterface
 
         public Int32 RequestDataOnSimObjectType(UInt32 eRequestID, uint dwRadiusMeters, SIMCONNECT_SIMOBJECT_TYPE type, Type dataType)
         {
-            // The dictionary itself is the lock here, while RegisterDataDefinition locks
-            // lockObjectFSX.
-            lock (fsx_dataTypesByNameIndex)
+            lock (lockObjectFSX)
             {
                 if (fsx_dataTypesByNameIndex.ContainsKey(dataType.Name))
                 {
@@ -1268,7 +1267,7 @@ namespace IXROREN.neXt.SimConnectInterface
             // temporary registration, has no name to look up.
             String strDataStructName = fRequestIndex[requestID];
 
-            if (dataObjects.ContainsKey(strDataStructName))
+            lock (dataObjects)
             {
                 dataObjects.Remove(strDataStructName);
             }

@@ -146,6 +146,9 @@ namespace IXROREN.neXt.SimConnect.Tests
             Assert.Same(failed, thrown.InnerException);
             Assert.StartsWith("Could not open", thrown.ErrorMsg);
             Assert.False(sc.IsConnected);
+
+            // Settings that ask for IPv6 alone report its failure too.
+            WithSettings($"[SimConnect]\nProtocol=IPv6\nIPv6Address=::1\nPort={port}\n", () => Assert.Throws<SimConnectException>(() => sc.Open("refused")));
         }
 
         [Fact]

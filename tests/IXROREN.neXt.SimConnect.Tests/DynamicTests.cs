@@ -51,6 +51,18 @@ namespace IXROREN.neXt.SimConnect.Tests
                 Assert.True(StandIn.WaitFor(() => 5000.0.Equals(itemValue)));
                 lock (changes) Assert.Contains("PLANE ALTITUDE=5000", changes);
                 Assert.Equal("5000", d.Dump().Single(entry => entry.Key.EndsWith("] PLANE ALTITUDE")).Value);
+                // So does a value given to the item itself.
+                altitude.UpdateValue(5500.0);
+                d.SendUpdate();
+                Assert.True(StandIn.WaitFor(() => 5500.0.Equals(itemValue)));
+
+                // A clone of a structure is an object of its own.
+                ISimConnectDynamic structure = SimConnectManager.CreateSimConnectDataStructure();
+                structure.AddDataItem("PLANE ALTITUDE", "altitude", "feet");
+                ISimConnectDynamic clone = structure.Clone();
+                clone.AddDataString("TITLE", "title");
+                clone.Dispose();
+                Assert.Equal(new[] { "PLANE ALTITUDE" }, structure.AllKeys);
 
                 // Another client's object of the same variables sees it too.
                 ISimConnect other = standIn.Connect("other");
@@ -59,7 +71,7 @@ namespace IXROREN.neXt.SimConnect.Tests
                 other.OnRecvSimobjectDataBytype += (s, data) => byType = data;
                 Assert.NotEqual(0u, requestID);
                 Assert.True(StandIn.WaitFor(() => byType != null));
-                Assert.Equal(5000.0, ((ISimConnectDynamic)byType.dwData).GetValue("PLANE ALTITUDE"));
+                Assert.Equal(5500.0, ((ISimConnectDynamic)byType.dwData).GetValue("PLANE ALTITUDE"));
 
                 sc.UnregisterDynamicObject(d);
                 Assert.False(d.IsRegistered || d.IsActive);

@@ -69,7 +69,7 @@ namespace IXROREN.neXt.SimConnect.Dynamic
         private float M_ItemEpsilon;
         private int M_ItemOffset;
         private string M_ID = "";
-        private Boolean M_FixedSize;
+        private Boolean M_FixedSize = true;
         #endregion Member Variables
 
         #region Public Properties
@@ -133,13 +133,12 @@ namespace IXROREN.neXt.SimConnect.Dynamic
         public string ID { get { return M_ID; } protected set { M_ID = value; } }
 
         /// <summary>
-        /// Always reports true; values assigned to it are discarded and never stored in
-        /// M_FixedSize.
+        /// True until a binding is set to variable size.
         /// </summary>
         public Boolean IsFixedSize
         {
-            get { return true; }
-            set { }
+            get { return M_FixedSize; }
+            set { M_FixedSize = value; }
         }
         #endregion Protected Properties
 

@@ -326,8 +326,9 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
                     if ((bool)val == false) val = 0;
                     else val = 1;
                 }
-                // Outside static mode the value is not stored here; marking the item and its
-                // parent dirty queues the write.
+                // Outside static mode the value becomes the current reading, which the next
+                // write sends; marking the item and its parent dirty queues the write.
+                value = val;
                 if (markDirty)
                 {
                     Dirty = true;

@@ -63,12 +63,12 @@ namespace IXROREN.neXt.SimConnectInterface.Custom
             StopUpdates(RequestID, objectID);
         }
         /// <summary>
-        /// Returns the same instance rather than a copy, so callers of Clone share its state and
-        /// request map.
+        /// Returns a new object bound to the same connection and definition, as the base class
+        /// makes it; it shares no items, state or request map with this one.
         /// </summary>
         public override ISimConnectDynamic Clone()
         {
-            return this;
+            return base.Clone();
         }
 
         /// <summary>
