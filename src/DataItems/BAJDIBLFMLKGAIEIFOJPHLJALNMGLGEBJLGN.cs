@@ -241,7 +241,7 @@ namespace DataItems
         /// <summary>
         /// The datum name of the item, when the target is one.
         /// </summary>
-        public string Name { get; internal set; }
+        public string Name => (Target as IDataItemBoundBase)?.DatumName;
 
         public ulong CreationTime { get; } = IXROREN.neXt.SimConnectInterface.Helpers.EnvironmentEx.TickCount64;
 
@@ -253,7 +253,6 @@ namespace DataItems
             Target = target;
             NewValue = newValue;
             OldValue = oldValue;
-            Name = (target as IDataItemBoundBase)?.DatumName;
         }
     }
 }
